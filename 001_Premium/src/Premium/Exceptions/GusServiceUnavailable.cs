@@ -1,0 +1,14 @@
+using System;
+
+namespace Premium.Exceptions
+{
+    /// <summary>
+    /// Raised with no message; callers tell it apart by its type.
+    /// </summary>
+    public class GusServiceUnavailable : Exception
+    {
+        public GusServiceUnavailable()
+        {
+        }
+    }
+}

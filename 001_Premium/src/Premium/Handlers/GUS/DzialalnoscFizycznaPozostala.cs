@@ -1,0 +1,54 @@
+using Ninject;
+using Ninject.Syntax;
+using Premium.Data.GUS;
+using Premium.Models.SAP;
+using Premium.Services;
+using SyroRix;
+using SyroRix.Data.Reports;
+using SyroRix.Data.Tools;
+using System.Xml;
+
+namespace Premium.Handlers.GUS
+{
+    public class DzialalnoscFizycznaPozostala : IDzialanoscFizyczna
+    {
+        private IKernel kernel;
+
+        public DzialalnoscFizycznaPozostala(IKernel kernel)
+        {
+            this.kernel = kernel;
+        }
+
+        public RaportDzialanoscFizycznaPozostalaDane PobierzDane(string regon)
+        {
+            var xdoc = new XmlDocument();
+            var report = kernel.Get<GUSService>().GetReport(regon, "PublDaneRaportDzialalnoscFizycznejPozostala");
+            report = report.Replace("root", "RaportDzialanoscFizycznaPozostala");
+            xdoc.LoadXml(report);
+            var raport = Deserialization.Deserialize(xdoc, typeof(RaportDzialanoscFizycznaPozostala)) as RaportDzialanoscFizycznaPozostala;
+            return raport.dane;
+        }
+
+        public void FillCompany(ref GusCompany company, string regon)
+        {
+            var daneDzialalosci = PobierzDane(regon);
+            company.Name = daneDzialalosci.fiz_nazwa;
+            company.Regon = daneDzialalosci.fiz_regon9;
+            company.KRS = daneDzialalosci.fizP_numerwRejestrzeEwidencji;
+            company.PostOffice = daneDzialalosci.fiz_adSiedzMiejscowoscPoczty_Nazwa;
+            company.PostalCode = daneDzialalosci.fiz_adSiedzKodPocztowy;
+            company.Country = daneDzialalosci.fiz_adSiedzKraj_Nazwa;
+            company.County = daneDzialalosci.fiz_adSiedzPowiat_Nazwa;
+            company.Street = daneDzialalosci.fiz_adSiedzUlica_Nazwa;
+            company.Voivodeship = daneDzialalosci.fiz_adSiedzWojewodztwo_Nazwa;
+            company.Borough = daneDzialalosci.fiz_adSiedzGmina_Nazwa;
+            company.City = daneDzialalosci.fiz_adSiedzMiejscowosc_Nazwa;
+            company.Phone = daneDzialalosci.fiz_numerTelefonu;
+            company.Email = daneDzialalosci.fiz_adresEmail;
+            company.Website = daneDzialalosci.fiz_adresStronyinternetowej;
+            company.Fax = daneDzialalosci.fiz_numerFaksu;
+            company.PremisesNo = daneDzialalosci.fiz_adSiedzNumerLokalu;
+
+        }
+    }
+}

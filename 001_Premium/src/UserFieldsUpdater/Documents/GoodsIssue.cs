@@ -1,0 +1,132 @@
+using SAPbouiCOM;
+using System;
+using System.Collections.Generic;
+
+namespace UserFieldsUpdater.Documents
+{
+    /// <summary>
+    /// Goods issue document: header table OIGE, line table IGE1 edited through matrix item "13".
+    /// </summary>
+    public class GoodsIssue : IObjects
+    {
+        #region IObjects Members
+
+        public SAPbouiCOM.Form Form { get; set; }
+        public string DocumentName { get; set; }
+        public string Object { get; set; }
+        public string FormType { get; set; }
+        public string ObjectNo { get; set; }
+        public List<IObjectLines> ObjectLinesList { get; set; }
+        public IObjectLines CurrentObjectLines { get; set; }
+        public SAPbobsCOM.BoObjectTypes ObjectType { get; set; }
+        public SAPbouiCOM.BoFormObjectEnum ObjectTypeEnum { get; set; }
+
+        public int DocumentDocEntry { get; set; }
+        public int DocumentLineNum { get; set; }
+
+        #endregion
+
+        private B1Connect B1Connect { get; set; }
+
+        public GoodsIssue()
+        {           
+
+            DocumentName = "Wydanie wew. RW";
+            Object = "OIGE";
+            FormType = "721";
+            ObjectNo = "60";
+            ObjectType = SAPbobsCOM.BoObjectTypes.oInventoryGenExit;
+            ObjectTypeEnum = BoFormObjectEnum.fo_GoodsIssue;
+
+            ObjectLinesList = new List<IObjectLines>()
+            {
+                CreateGoodsIssueContents()
+            }; 
+
+        }
+
+        /// <summary>
+        /// Captures the source form and its DocEntry, which is read from header offset 0, when the
+        /// double-click happens.
+        /// </summary>
+        public GoodsIssue(ref SAPbouiCOM.ItemEvent pVal, ref B1Connect connect)
+        {
+            B1Connect = connect;
+
+            DocumentName = "Wydanie wew. RW";
+            Object = "OIGE";
+            FormType = "721";
+            ObjectNo = "60";
+            ObjectType = SAPbobsCOM.BoObjectTypes.oInventoryGenExit;
+            ObjectTypeEnum = BoFormObjectEnum.fo_GoodsIssue;
+
+            Form = connect.Application.Forms.Item(pVal.FormUID);
+            DocumentDocEntry = Convert.ToInt32(Form.DataSources.DBDataSources.Item(Object).GetValue("DocEntry", 0));
+
+
+            ObjectLinesList = new List<IObjectLines>()
+            {
+                CreateGoodsIssueContents()
+            };
+
+        }
+
+        /// <summary>
+        /// Picks the line definition for the clicked matrix and reads that row's LineNum,
+        /// converting the 1-based row to a 0-based offset.
+        /// </summary>
+        public void SetCurrentObjectLines(string itemUID, int row)
+        {
+            foreach (IObjectLines item in ObjectLinesList)
+            {
+                if (item.ItemNo == itemUID)
+                {
+                    CurrentObjectLines = item;
+                    DocumentLineNum = Convert.ToInt32(Form.DataSources.DBDataSources.Item(CurrentObjectLines.ObjectLinesName).GetValue("LineNum", row - 1));
+                }
+                else
+                {
+                    // The last element decides the result; if lines were added, an earlier match
+                    // would be overwritten with null.
+                    CurrentObjectLines = null;
+                }
+            }
+        }
+
+        #region GoodsIssueContents
+
+        private GoodsIssueContents CreateGoodsIssueContents()
+        {
+            // Only these user fields may be edited; they must exist on IGE1.
+            return new GoodsIssueContents()
+            {
+                ObjectLinesName = "IGE1",
+                ItemNo = "13",
+                Fields = new List<string>()
+                {
+                    "U_NumAtCard",
+                    "U_SuchaMasa"
+                }
+            };
+        }
+
+        /// <summary>
+        /// Because this is a struct, CurrentField and Row are set on a boxed copy held through the
+        /// interface.
+        /// </summary>
+        private struct GoodsIssueContents : IObjectLines
+        {
+            public string ObjectLinesName { get; set; }
+            public string ItemNo { get; set; }
+
+            public List<string> Fields { get; set; }
+
+            public string CurrentField { get; set; }
+
+            public int Row { get; set; }
+        }
+
+
+        #endregion
+    }
+}

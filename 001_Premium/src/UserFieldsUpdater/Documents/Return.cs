@@ -1,0 +1,129 @@
+using SAPbouiCOM;
+using System;
+using System.Collections.Generic;
+
+
+namespace UserFieldsUpdater.Documents
+{
+    /// <summary>
+    /// Return document: header table ORDN, line table RDN1 edited through matrix item "38".
+    /// </summary>
+    public class Return : IObjects
+    {
+        #region IObjects Members
+
+        public SAPbouiCOM.Form Form { get; set; }
+        public string DocumentName { get; set; }
+        public string Object { get; set; }
+        public string FormType { get; set; }
+        public string ObjectNo { get; set; }
+        public List<IObjectLines> ObjectLinesList { get; set; }
+        public IObjectLines CurrentObjectLines { get; set; }
+        public SAPbobsCOM.BoObjectTypes ObjectType { get; set; }
+        public SAPbouiCOM.BoFormObjectEnum ObjectTypeEnum { get; set; }
+
+        public int DocumentDocEntry { get; set; }
+        public int DocumentLineNum { get; set; }
+
+        #endregion
+
+        private B1Connect B1Connect { get; set; }
+
+        public Return()
+        {           
+
+            DocumentName = "Zwrot dokumentu Wz";
+            Object = "ORDN";
+            FormType = "180";
+            ObjectNo = "16";
+            ObjectType = SAPbobsCOM.BoObjectTypes.oReturns;
+            ObjectTypeEnum = BoFormObjectEnum.fo_DeliveryNotesReturns;
+            ObjectLinesList = new List<IObjectLines>()
+            {
+                CreateReturnContents()
+            };         
+
+        }
+
+        /// <summary>
+        /// Captures the source form and its DocEntry, which is read from header offset 0, when the
+        /// double-click happens.
+        /// </summary>
+        public Return(ref SAPbouiCOM.ItemEvent pVal, ref B1Connect connect)
+        {
+            B1Connect = connect;
+
+            DocumentName = "Zwrot dokumentu Wz";
+            Object = "ORDN";
+            FormType = "180";
+            ObjectNo = "16";
+            ObjectType = SAPbobsCOM.BoObjectTypes.oReturns;
+            ObjectTypeEnum = BoFormObjectEnum.fo_DeliveryNotesReturns;
+           
+            Form = connect.Application.Forms.Item(pVal.FormUID);
+            DocumentDocEntry = Convert.ToInt32(Form.DataSources.DBDataSources.Item(Object).GetValue("DocEntry", 0));
+
+            ObjectLinesList = new List<IObjectLines>()
+            {
+                CreateReturnContents()
+            };
+        }
+
+        /// <summary>
+        /// Picks the line definition for the clicked matrix and reads that row's LineNum,
+        /// converting the 1-based row to a 0-based offset.
+        /// </summary>
+        public void SetCurrentObjectLines(string itemUID, int row)
+        {
+            foreach (IObjectLines item in ObjectLinesList)
+            {
+                if (item.ItemNo == itemUID)
+                {
+                    CurrentObjectLines = item;
+                    DocumentLineNum = Convert.ToInt32(Form.DataSources.DBDataSources.Item(CurrentObjectLines.ObjectLinesName).GetValue("LineNum", row - 1));
+                }
+                else
+                {
+                    // The last element decides the result; if lines were added, an earlier match
+                    // would be overwritten with null.
+                    CurrentObjectLines = null;
+                }
+            }
+        }
+
+        #region ReturnContents
+
+        private ReturnContents CreateReturnContents()
+        {
+            // Only these user fields may be edited; they must exist on RDN1.
+            return new ReturnContents()
+            {
+                ObjectLinesName = "RDN1",
+                ItemNo = "38",
+                Fields = new List<string>()
+                {
+                    "U_NumAtCard",
+                    "U_SuchaMasa"
+                }
+            };
+        }
+
+        /// <summary>
+        /// Because this is a struct, CurrentField and Row are set on a boxed copy held through the
+        /// interface.
+        /// </summary>
+        private struct ReturnContents : IObjectLines
+        {
+            public string ObjectLinesName { get; set; }
+            public string ItemNo { get; set; }
+
+            public List<string> Fields { get; set; }
+
+            public string CurrentField { get; set; }
+
+            public int Row { get; set; }
+        }
+
+        #endregion
+    }
+}
