@@ -26,6 +26,14 @@ namespace UserFieldsUpdater
 
         public bool Run { get; set; }
 
+        public UserFieldsUpdater()
+        {
+            B1Connect = new B1Connect();
+            ObjectsDictionary = new ObjectsDictionary();
+            B1Connect.Application.ItemEvent += Application_ItemEvent;
+            B1Connect.Application.FormDataEvent += Application_FormDataEvent;
+        }
+
         public void Application_ItemEvent(string FormUID, ref SAPbouiCOM.ItemEvent pVal, out bool BubbleEvent)
         {            
             BubbleEvent = true;           

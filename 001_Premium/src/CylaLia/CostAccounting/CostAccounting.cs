@@ -162,8 +162,8 @@ namespace CylaLia.CostAccounting
                 AddJournalEntry();
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oJournalEntries);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oBaseJournalEntries);
+            Premium.Utilities.SAP.Memory.ReleaseComObject(oJournalEntries);
+            Premium.Utilities.SAP.Memory.ReleaseComObject(oBaseJournalEntries);
             GC.Collect();
         }
 
@@ -202,8 +202,8 @@ namespace CylaLia.CostAccounting
                     AddJournalEntry();
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oJournalEntries);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oBaseJournalEntries);
+            Premium.Utilities.SAP.Memory.ReleaseComObject(oJournalEntries);
+            Premium.Utilities.SAP.Memory.ReleaseComObject(oBaseJournalEntries);
             GC.Collect();
         }
 
@@ -237,7 +237,7 @@ namespace CylaLia.CostAccounting
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(recordSet);
+                Premium.Utilities.SAP.Memory.ReleaseComObject(recordSet);
                 GC.Collect();
             }
         }
@@ -265,7 +265,7 @@ namespace CylaLia.CostAccounting
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(recordSet);
+                Premium.Utilities.SAP.Memory.ReleaseComObject(recordSet);
                 GC.Collect();
             }
         }
@@ -295,7 +295,7 @@ namespace CylaLia.CostAccounting
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(recordSet);
+                Premium.Utilities.SAP.Memory.ReleaseComObject(recordSet);
                 GC.Collect();
             }
         }
@@ -357,7 +357,7 @@ namespace CylaLia.CostAccounting
             {
                 oBaseJournalEntries.Lines.SetCurrentLine(kvp.Key);
 
-                if (!string.IsNullOrEmpty(GetDistributionRuleCode(ref oBaseJournalEntries)))
+                if (!string.IsNullOrEmpty(GetDistributionRuleCode(ref oBaseJournalEntries)) && CheckIfAccountCanBeSettled(oBaseJournalEntries.Lines.AccountCode) == "T")
                 {
                     if (oBaseJournalEntries.Lines.Debit != 0)
                     {
@@ -395,7 +395,7 @@ namespace CylaLia.CostAccounting
             {
                 oBaseJournalEntries.Lines.SetCurrentLine(i);
 
-                if (!string.IsNullOrEmpty(GetDistributionRuleCode(ref oBaseJournalEntries)))
+                if (!string.IsNullOrEmpty(GetDistributionRuleCode(ref oBaseJournalEntries)) && CheckIfAccountCanBeSettled(oBaseJournalEntries.Lines.AccountCode) == "T")
                 {
                     if (oBaseJournalEntries.Lines.Debit != 0)
                     {
@@ -649,7 +649,7 @@ namespace CylaLia.CostAccounting
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oRec);
+                Premium.Utilities.SAP.Memory.ReleaseComObject(oRec);
                 GC.Collect();
             }
 
@@ -723,7 +723,7 @@ namespace CylaLia.CostAccounting
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(recordSet);
+                Premium.Utilities.SAP.Memory.ReleaseComObject(recordSet);
                 GC.Collect();
             }
         }
@@ -796,7 +796,7 @@ namespace CylaLia.CostAccounting
             recordSet.MoveFirst();
 
             int dimension =  recordSet.Fields.Item("U_CADimId").Value;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(recordSet);
+            Premium.Utilities.SAP.Memory.ReleaseComObject(recordSet);
             return dimension;        
         }
 
@@ -867,7 +867,7 @@ namespace CylaLia.CostAccounting
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(recordSet);
+                Premium.Utilities.SAP.Memory.ReleaseComObject(recordSet);
                 GC.Collect();
             }
         }
@@ -941,7 +941,7 @@ namespace CylaLia.CostAccounting
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(recordSet);
+                Premium.Utilities.SAP.Memory.ReleaseComObject(recordSet);
                 GC.Collect();
             }
         }
@@ -977,7 +977,7 @@ namespace CylaLia.CostAccounting
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oRec);
+                Premium.Utilities.SAP.Memory.ReleaseComObject(oRec);
                 GC.Collect();
             }
         }

@@ -8,6 +8,19 @@ namespace CylaLia.CostAccounting
     {
         private IFormDataEventsHandler oFormDataEventsHandler;
 
+        /// <summary>
+        /// Creates the cost-accounting fields and subscribes the handlers below on the running
+        /// application.
+        /// </summary>
+        public CostAccountingInitializer()
+        {
+            new DataBase.UDFInitializator();
+            SAPbouiCOM.Application application = Core.Connection.ConnectionHolder.Application;
+            application.AppEvent += Application_AppEvent;
+            application.FormDataEvent += Application_FormDataEvent;
+            application.ItemEvent += Application_ItemEvent;
+        }
+
         #region Event Handlers
 
         /// <summary>

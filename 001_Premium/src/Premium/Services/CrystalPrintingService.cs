@@ -1,4 +1,4 @@
-using CylaLia.Core.DI.Tools;
+using Premium.Utilities.SAP;
 using Ninject;
 using Premium.Connections;
 using SAPbobsCOM;
@@ -85,7 +85,7 @@ namespace Premium.Services
             }
             catch (Exception ex)
             {
-                Utilities.ErrorLogger.LogEx(ex, message: "Printing Configuration was not found");
+                Utilities.ErrorLogger.LogEx(ex, msg: "Printing Configuration was not found");
             }
         }
 

@@ -5,7 +5,6 @@ using Premium.Data;
 using Premium.Data.Enumerations;
 using Premium.Data.Structs;
 using Premium.Models;
-using Premium.Repository.Repositories;
 using Premium.Utilities;
 using SAPbouiCOM;
 using VIESCheckVatService;

@@ -136,7 +136,7 @@ namespace Premium.Utilities
         /// </summary>
         public static string GetTextFromForm(IKernel kernel, string bpitem, string formuid)
         {
-            Forms SboForms = null;
+            SAPbouiCOM.Forms SboForms = null;
             Form SboComponentForm = null;
             Items SboItems = null;
             Item SourceItem = null;
@@ -159,7 +159,7 @@ namespace Premium.Utilities
         
         public static string GetFormType(IKernel kernel, string formuid)
         {
-            Forms SboForms = null;
+            SAPbouiCOM.Forms SboForms = null;
             Form SboComponentForm = null;
 
             try

@@ -7,10 +7,8 @@ using Newtonsoft.Json.Linq;
 using Premium.Connections;
 using Premium.Data;
 using Premium.Data.Structs;
-using Premium.DataBase;
 using Premium.Services;
 using Premium.Utilities.SAP;
-using CylaLia.Core.DI.Database;
 
 namespace Premium.Utilities
 {

@@ -54,7 +54,7 @@ namespace CylaLia.CostAccounting.DataBase
             {
                 // Releases the COM recordset on every path so the DI API object is not left alive
                 // until garbage collection.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(rs);
+                Premium.Utilities.SAP.Memory.ReleaseComObject(rs);
             }
             return returnValue;
         }
@@ -158,6 +158,7 @@ namespace CylaLia.CostAccounting.DataBase
                     userField.ValidValues.Value = "N";
                     userField.ValidValues.Description = "No";
                     userField.ValidValues.Add();
+                    userField.DefaultValue = "N";
                     userField.Add();
                 }
                 // This field belongs to the journal lines table JDT1, not to the OJDT header.

@@ -1,5 +1,4 @@
 using CylaLia.Core.Attributes;
-using CylaLia.Core.Facade;
 using System;
 using System.Collections.Generic;
 
@@ -94,8 +93,8 @@ namespace CylaLia.CostAccounting.Events
                         oRecordSetJDT1Before.MoveFirst();
                         oCA = new CostAccounting((int)oRecordSetJDT1Before.Fields.Item("TransId").Value, dimensionValues, out drop);
 
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(oRecordSetJDT1After);
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(oRecordSetJDT1Before);
+                        Premium.Utilities.SAP.Memory.ReleaseComObject(oRecordSetJDT1After);
+                        Premium.Utilities.SAP.Memory.ReleaseComObject(oRecordSetJDT1Before);
 
                         // The form is fetched again before refreshing its custom fields.
                         oForm = Core.Connection.ConnectionHolder.Application.Forms.Item(businessObjectInfo.FormUID);

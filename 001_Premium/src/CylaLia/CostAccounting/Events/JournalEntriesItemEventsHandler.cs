@@ -1,5 +1,4 @@
 using CylaLia.Core.Attributes;
-using CylaLia.Core.Facade;
 using System;
 
 namespace CylaLia.CostAccounting.Events

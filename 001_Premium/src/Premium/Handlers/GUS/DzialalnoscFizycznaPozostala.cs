@@ -3,7 +3,6 @@ using Ninject.Syntax;
 using Premium.Data.GUS;
 using Premium.Models.SAP;
 using Premium.Services;
-using SyroRix;
 using SyroRix.Data.Reports;
 using SyroRix.Data.Tools;
 using System.Xml;

@@ -2,7 +2,6 @@ using Ninject;
 using Premium.Data.GUS;
 using Premium.Models.SAP;
 using Premium.Services;
-using SyroRix;
 using SyroRix.Data.Reports;
 using SyroRix.Data.Tools;
 using System.Xml;

@@ -5,7 +5,6 @@ using Premium.Services;
 using SyroRix.Data.Reports;
 using SyroRix.Data.Tools;
 using System.Xml;
-using SyroRix;
 using Premium.Models.SAP;
 
 namespace Premium.Handlers.GUS

@@ -1,7 +1,6 @@
 using Ninject;
 using Premium.Data.GUS;
 using Premium.Services;
-using SyroRix;
 using SyroRix.Data.Enumerators;
 using SyroRix.Data.Tools;
 using System.Linq;

@@ -93,7 +93,7 @@ namespace Premium.UI.Menus
 
         public void Dispose()
         {
-            CylaLia.Core.DI.Tools.Memory.ReleaseComObject(this.menuParameters);
+            Premium.Utilities.SAP.Memory.ReleaseComObject(this.menuParameters);
         }
 
         public bool Checked

@@ -51,6 +51,7 @@ namespace Premium.Utilities.SAP
         protected bool LoadedFromDictionary = false;
         protected bool StoreXMLFile;
         protected string formUID;
+        protected FormResizer formresizer;
 
         /// <summary>
         /// These paths match attribute names case-sensitively. MakeNotVisible also tries the

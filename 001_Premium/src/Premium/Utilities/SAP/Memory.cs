@@ -6,7 +6,7 @@ namespace Premium.Utilities.SAP
     {
         public static void ReleaseComObject(object ComObject)
         {
-            if (ComObject != null)
+            if (ComObject != null && Marshal.IsComObject(ComObject))
             {
                 // FinalReleaseComObject already drops the reference count to zero, so this earlier
                 // single release does not change the result.
@@ -21,7 +21,7 @@ namespace Premium.Utilities.SAP
         {
             for (int i = 0; i < ComObject.Length; i++)
             {
-                if (ComObject[i] != null)
+                if (ComObject[i] != null && Marshal.IsComObject(ComObject[i]))
                 {
                     Marshal.ReleaseComObject(ComObject[i]);
                     Marshal.FinalReleaseComObject(ComObject[i]);

@@ -11,8 +11,6 @@ using Premium.Data.IDProcessers;
 using Premium.DataValidation.Polish;
 using Premium.Exceptions;
 using Premium.Forms.SAP;
-using Premium.Forms.ViatorForms.NipChecker;
-using Premium.Forms.ViatorForms.ViesCheck;
 using Premium.MFService;
 using Premium.Services;
 using Premium.Utilities;

@@ -10,13 +10,10 @@ using Premium.Data.IDProcessers;
 using Premium.DataValidation.Polish;
 using Premium.Exceptions;
 using Premium.Forms.SAP;
-using Premium.Forms.ViatorForms.NipChecker;
-using Premium.Forms.ViatorForms.ViesCheck;
 using Premium.MFService;
 using Premium.Services;
 using Premium.Utilities;
 using Premium.Utilities.SAP;
-using static Premium.Data.PremiumEnums;
 using Premium.Data.Structs;
 
 namespace Premium.Handlers.IDProcessers.NipViesChecker

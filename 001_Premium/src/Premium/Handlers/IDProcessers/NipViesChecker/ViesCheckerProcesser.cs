@@ -3,17 +3,14 @@ using SyroRix.Data.Enumerators;
 using System;
 using Premium.Connections;
 using Premium.Data;
-using Premium.Data.CTWS;
 using Premium.DataValidation.Polish;
 using Premium.Exceptions;
-using Premium.Factories;
 using Premium.Forms.SAP;
 using Premium.Handlers.IDProcessers.Default;
 using Premium.Services;
 using Premium.Utilities;
 using Premium.Utilities.SAP;
 using SAPbouiCOM;
-using static Premium.Data.PremiumEnums;
 
 namespace Premium.Handlers.IDProcessers.NipViesChecker
 {

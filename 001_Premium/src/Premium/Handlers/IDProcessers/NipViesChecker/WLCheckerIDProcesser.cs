@@ -11,13 +11,10 @@ using Premium.Data.IDProcessers;
 using Premium.DataValidation.Polish;
 using Premium.Exceptions;
 using Premium.Forms.SAP;
-using Premium.Forms.ViatorForms.NipChecker;
-using Premium.Forms.ViatorForms.ViesCheck;
 using Premium.MFService;
 using Premium.Services;
 using Premium.Utilities;
 using Premium.Utilities.SAP;
-using static Premium.Data.PremiumEnums;
 
 namespace Premium.Handlers.IDProcessers.NipViesChecker
 {

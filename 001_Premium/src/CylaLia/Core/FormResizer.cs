@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+
+namespace CylaLia.Core.UI.Resizing
+{
+    /// <summary>
+    /// One item to keep in proportion with its form when the form is resized.
+    /// </summary>
+    public class Control
+    {
+        public string ItemUID { get; set; }
+        public bool ScaleLeft { get; set; }
+        public bool ScaleTop { get; set; }
+        public bool ScaleWidth { get; set; }
+        public bool ScaleHeight { get; set; }
+    }
+
+    /// <summary>
+    /// Keeps, per form uid, the designed size (the hidden "smarker" item that the form loader puts
+    /// at client width and height) and the items to scale with their designed places.
+    /// </summary>
+    public class FormResizer
+    {
+        class FormScaling
+        {
+            public int Width;
+            public int Height;
+            public List<Control> Controls = new List<Control>();
+            public Dictionary<string, int[]> Designed = new Dictionary<string, int[]>();
+        }
+
+        static readonly Dictionary<string, FormScaling> forms = new Dictionary<string, FormScaling>();
+
+        public static void AddForm(SAPbouiCOM.Form form)
+        {
+            var marker = form.Items.Item("smarker");
+            lock (forms)
+                forms[form.UniqueID] = new FormScaling { Width = marker.Left, Height = marker.Top };
+        }
+
+        public static void LoadScalingData(SAPbouiCOM.Form form, List<Control> controls)
+        {
+            lock (forms)
+            {
+                FormScaling scaling = forms[form.UniqueID];
+                scaling.Controls = controls;
+                foreach (var control in controls)
+                {
+                    var item = form.Items.Item(control.ItemUID);
+                    scaling.Designed[control.ItemUID] = new[] { item.Left, item.Top, item.Width, item.Height };
+                }
+            }
+        }
+    }
+}
