@@ -64,6 +64,7 @@ namespace SAPbouiCOM
         internal readonly SAPbobsCOM.Company DI;
         readonly object outLock = new object(), cmdLock = new object();
         StringBuilder capture;
+        readonly StringBuilder between = new StringBuilder();
 
         // The client's menus the add-on hangs its entries under, and the record and print menus: parent, uid, caption.
         static readonly string[][] MenuTree =
@@ -148,14 +149,8 @@ namespace SAPbouiCOM
             lock (outLock)
             {
                 Console.Out.WriteLine(text);
-                capture?.AppendLine(text);
+                (capture ?? between).AppendLine(text);
             }
-        }
-
-        void Error(Exception e)
-        {
-            Print($"[error] {e.Message}");
-            Console.Error.WriteLine(e);
         }
 
         /// <summary>Calls each handler; a handler's exception is printed and does not stop the others. False when one cancels.</summary>
@@ -166,7 +161,11 @@ namespace SAPbouiCOM
             foreach (T h in handlers.GetInvocationList())
             {
                 try { ok &= call(h); }
-                catch (Exception e) { Error(e); }
+                catch (Exception e)
+                {
+                    Print($"[error] {e.Message}");
+                    Console.Error.WriteLine(e);
+                }
             }
             return ok;
         }

@@ -26,15 +26,23 @@ namespace SAPbouiCOM
             if (!quit) RunCommand("quit");
         }
 
-        /// <summary>Runs one command and returns what it printed (status bar, message boxes, show, errors).</summary>
+        /// <summary>
+        /// Runs one command and returns what it printed (status bar, message boxes, show, errors), preceded by
+        /// what was printed outside any command since the previous one (e.g. by the add-on's background tasks).
+        /// </summary>
         public string RunCommand(string line)
         {
             lock (cmdLock)
             {
                 var sb = new StringBuilder();
-                lock (outLock) capture = sb;
+                lock (outLock)
+                {
+                    sb.Append(between);
+                    between.Clear();
+                    capture = sb;
+                }
                 try { Execute(line ?? ""); }
-                catch (Exception e) { Error(e); }
+                catch (Exception e) { Print($"[error] {e.Message}"); }
                 finally { lock (outLock) capture = null; }
                 return sb.ToString();
             }
@@ -51,9 +59,11 @@ namespace SAPbouiCOM
             var t = line.Split(new[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries);
             if (t.Length == 0) return;
             var cmd = t[0].ToLowerInvariant();
+            int args = Array.IndexOf(new[] { "show", "quit", "open", "menu", "set", "press", "dblclick", "rclick" }, cmd);
+            if (args < 0) throw new Exception($"Unknown command {t[0]}");
+            if (t.Length < (args < 2 ? 1 : args < 4 ? 2 : 3)) throw new Exception($"Too few arguments: {line}");
             if (cmd != "menu") CloseContextMenu();
-            if (t.Length < (cmd == "show" || cmd == "quit" ? 1 : cmd == "open" || cmd == "menu" ? 2 : 3)) throw new Exception($"Too few arguments: {line}");
-            Form f = cmd == "set" || cmd == "press" || cmd == "dblclick" || cmd == "rclick" ? Forms.Find(t[1]) : null;
+            Form f = args >= 4 ? Forms.Find(t[1]) : null;
             Item it = f?.Items.Item(t[2]);
             if (f != null) Forms.active = f;
             switch (cmd)
@@ -76,7 +86,6 @@ namespace SAPbouiCOM
                 case "menu": Menu(t[1]); break;
                 case "show": Show(t.Length > 1 ? Forms.Find(t[1]) : null); break;
                 case "quit": quit = true; RaiseApp(BoAppEventTypes.aet_ShutDown); break;
-                default: throw new Exception($"Unknown command {t[0]}");
             }
         }
 
@@ -111,7 +120,7 @@ namespace SAPbouiCOM
                 var col = m.Columns.Item(t[3]);
                 int row = int.Parse(t[4]);
                 if (!col.Editable || !col.Visible) throw new Exception($"Column - {col.UniqueID} is not editable");
-                if (row == m.RowCount + 1) m.AddRow();
+                if (row == m.RowCount + 1) m.rows.Add(new Matrix.Row());
                 var r = m.At(row);
                 var v = Rest(line, 5);
                 if (col.Type == BoFormItemTypes.it_COMBO_BOX) v = Valid(col.ValidValues, v);

@@ -125,6 +125,7 @@ namespace SAPbouiCOM
             ClientHeight = X.I(f, "client_height");
             PaneLevel = X.I(f, "pane");
             visible = X.A(f, "visible") != "0";
+            if (ObjectType != "") mode = BoFormMode.fm_ADD_MODE;
             Items = new Items(this);
             DataSources = new DataSource(this);
             foreach (var d in X.P(f, "datasources/dbdatasources/action/datasource")) DataSources.DBDataSources.Add(X.A(d, "tablename"));
