@@ -256,12 +256,12 @@ namespace SAPbobsCOM
 			{
 				case 'I':
 					if (s != null) return int.TryParse(s.Trim(), NumberStyles.Integer, Inv, out var i) ? i : (int)(ParseDouble(s) ?? 0);
+					if (v is DateTime time) return time.Hour * 100 + time.Minute; // a time field holds HHMM
 					return v is Enum ? Convert.ToInt32(v) : Convert.ToInt32(v, Inv);
 				case 'D':
 					return s != null ? ParseDouble(s) ?? 0.0 : Convert.ToDouble(v, Inv);
 				case 'T':
-					if (v is DateTime) return v;
-					return DateTime.TryParseExact(Convert.ToString(v, Inv).Trim(), DateFormats, Inv, DateTimeStyles.None, out var d) || DateTime.TryParse(Convert.ToString(v, Inv), Inv, DateTimeStyles.None, out d) ? d : (object)null;
+					return ParseDate(v)?.Date; // SAP date fields hold no time of day
 				case 'S':
 					return v is DateTime dt ? dt.ToString("yyyy-MM-dd", Inv) : v is Enum ? Convert.ToInt32(v).ToString(Inv) : Convert.ToString(v, Inv);
 				default:
@@ -269,6 +269,13 @@ namespace SAPbobsCOM
 					if (v is float || v is decimal) return Convert.ToDouble(v, Inv);
 					return v;
 			}
+		}
+
+		internal static DateTime? ParseDate(object v)
+		{
+			if (v is DateTime date) return date;
+			var s = Convert.ToString(v, Inv).Trim();
+			return DateTime.TryParseExact(s, DateFormats, Inv, DateTimeStyles.None, out var d) || DateTime.TryParse(s, Inv, DateTimeStyles.None, out d) ? d : (DateTime?)null;
 		}
 
 		static double? ParseDouble(string s) =>
@@ -400,7 +407,7 @@ namespace SAPbobsCOM
 		public override object Invoke(object[] args)
 		{
 			if (args.Length == 0 || args[0] == null || args[0] is DBNull) return null;
-			if (args.Length > 1 && args[1] is string f && Db.To('T', args[0]) is DateTime d)
+			if (args.Length > 1 && args[1] is string f && Db.ParseDate(args[0]) is DateTime d)
 				return d.ToString(Db.DateFormat(f), CultureInfo.InvariantCulture);
 			return Convert.ToString(args[0], CultureInfo.InvariantCulture);
 		}

@@ -13,7 +13,7 @@ CREATE TABLE DUMMY (DUMMY NVARCHAR(1));
 INSERT INTO DUMMY VALUES ('X');
 
 -- business partners, bank accounts, payment methods
-CREATE TABLE OCRD (CardCode NVARCHAR(15) PRIMARY KEY, CardName NVARCHAR(100), CardType NVARCHAR(1) DEFAULT 'C', GroupCode INTEGER, LicTradNum NVARCHAR(32), VatIdUnCmp NVARCHAR(32), AddID NVARCHAR(64), Country NVARCHAR(3), Address NVARCHAR(100), Block NVARCHAR(100), ZipCode NVARCHAR(20), City NVARCHAR(100), County NVARCHAR(100), Phone1 NVARCHAR(20), E_Mail NVARCHAR(100), IntrntSite NVARCHAR(100), DflAccount NVARCHAR(50), BankCode NVARCHAR(30), DebPayAcct NVARCHAR(15), validFor NVARCHAR(1) DEFAULT 'Y', U_VatPLStat NVARCHAR(254), U_VatPLStatU NVARCHAR(50), U_VatEUStat NVARCHAR(254), U_VatEUStatU NVARCHAR(50));
+CREATE TABLE OCRD (CardCode NVARCHAR(15) PRIMARY KEY, CardName NVARCHAR(100), CardType NVARCHAR(1) DEFAULT 'C', GroupCode INTEGER, LicTradNum NVARCHAR(32), VatIdUnCmp NVARCHAR(32), AddID NVARCHAR(64), Country NVARCHAR(3), Address NVARCHAR(100), Block NVARCHAR(100), ZipCode NVARCHAR(20), City NVARCHAR(100), County NVARCHAR(100), Phone1 NVARCHAR(20), E_Mail NVARCHAR(100), IntrntSite NVARCHAR(100), DflAccount NVARCHAR(50), BankCode NVARCHAR(30), DebPayAcct NVARCHAR(15), validFor NVARCHAR(1) DEFAULT 'Y');
 CREATE TABLE OCRB (AbsEntry INTEGER PRIMARY KEY, CardCode NVARCHAR(15), BankCode NVARCHAR(30), Account NVARCHAR(50), IBAN NVARCHAR(50), AcctName NVARCHAR(250), Country NVARCHAR(3), Branch NVARCHAR(50), U_FactorAcct NVARCHAR(50));
 CREATE TABLE OPYM (PayMethCod NVARCHAR(15) PRIMARY KEY, Descript NVARCHAR(100), DflAccount NVARCHAR(50));
 
@@ -49,7 +49,7 @@ CREATE TABLE OVPM (DocEntry INTEGER PRIMARY KEY, DocNum INTEGER, ObjType NVARCHA
 CREATE TABLE PWZ3 (IdEntry INTEGER, DocNum INTEGER, ObjType NVARCHAR(20), DocEntry INTEGER, CardCode NVARCHAR(15), U_CT_WL_Date DATE, U_CT_WL_Entry INTEGER, U_CT_WL_Result NVARCHAR(254));
 
 -- marketing documents (forms 141, 140, 180, 143, 182, 720, 721)
-CREATE TABLE OPCH (DocEntry INTEGER PRIMARY KEY, DocNum INTEGER, ObjType NVARCHAR(20) DEFAULT '18', Series INTEGER, CardCode NVARCHAR(15), CardName NVARCHAR(100), LicTradNum NVARCHAR(32), DocDate DATE, DocDueDate DATE, TaxDate DATE, NumAtCard NVARCHAR(100), DocCur NVARCHAR(3), DocTotal DOUBLE DEFAULT 0, VatSum DOUBLE DEFAULT 0, Comments NVARCHAR(254), TransId INTEGER, CANCELED NVARCHAR(1) DEFAULT 'N', DocStatus NVARCHAR(1) DEFAULT 'O', UserSign INTEGER, CreateDate DATE, BnkAccount NVARCHAR(50), BankCode NVARCHAR(30), U_CT_WL_Date DATE, U_CT_WL_Entry INTEGER, U_CT_WL_Result NVARCHAR(254));
+CREATE TABLE OPCH (DocEntry INTEGER PRIMARY KEY, DocNum INTEGER, ObjType NVARCHAR(20) DEFAULT '18', Series INTEGER, CardCode NVARCHAR(15), CardName NVARCHAR(100), LicTradNum NVARCHAR(32), DocDate DATE, DocDueDate DATE, TaxDate DATE, NumAtCard NVARCHAR(100), DocCur NVARCHAR(3), DocTotal DOUBLE DEFAULT 0, VatSum DOUBLE DEFAULT 0, Comments NVARCHAR(254), TransId INTEGER, CANCELED NVARCHAR(1) DEFAULT 'N', DocStatus NVARCHAR(1) DEFAULT 'O', UserSign INTEGER, CreateDate DATE, BnkAccount NVARCHAR(50), BankCode NVARCHAR(30));
 CREATE TABLE PCH1 (DocEntry INTEGER, LineNum INTEGER, ObjType NVARCHAR(20) DEFAULT '18', ItemCode NVARCHAR(50), Dscription NVARCHAR(200), Quantity DOUBLE DEFAULT 0, Price DOUBLE DEFAULT 0, LineTotal DOUBLE DEFAULT 0, AcctCode NVARCHAR(15), VatGroup NVARCHAR(8), OcrCode NVARCHAR(8), OcrCode2 NVARCHAR(8), OcrCode3 NVARCHAR(8), OcrCode4 NVARCHAR(8), OcrCode5 NVARCHAR(8), Project NVARCHAR(20), PRIMARY KEY (DocEntry, LineNum));
 CREATE TABLE ODLN (DocEntry INTEGER PRIMARY KEY, DocNum INTEGER, ObjType NVARCHAR(20) DEFAULT '15', Series INTEGER, CardCode NVARCHAR(15), CardName NVARCHAR(100), LicTradNum NVARCHAR(32), DocDate DATE, DocDueDate DATE, TaxDate DATE, NumAtCard NVARCHAR(100), DocCur NVARCHAR(3), DocTotal DOUBLE DEFAULT 0, VatSum DOUBLE DEFAULT 0, Comments NVARCHAR(254), TransId INTEGER, CANCELED NVARCHAR(1) DEFAULT 'N', DocStatus NVARCHAR(1) DEFAULT 'O', UserSign INTEGER, CreateDate DATE);
 CREATE TABLE DLN1 (DocEntry INTEGER, LineNum INTEGER, ObjType NVARCHAR(20) DEFAULT '15', ItemCode NVARCHAR(50), Dscription NVARCHAR(200), Quantity DOUBLE DEFAULT 0, Price DOUBLE DEFAULT 0, LineTotal DOUBLE DEFAULT 0, AcctCode NVARCHAR(15), VatGroup NVARCHAR(8), OcrCode NVARCHAR(8), OcrCode2 NVARCHAR(8), OcrCode3 NVARCHAR(8), OcrCode4 NVARCHAR(8), OcrCode5 NVARCHAR(8), Project NVARCHAR(20), U_NumAtCard NVARCHAR(100), U_SuchaMasa DOUBLE, PRIMARY KEY (DocEntry, LineNum));
@@ -71,15 +71,8 @@ INSERT INTO OUTB (TableName, Descr) VALUES ('JPK_VAT_17', 'JPK VAT');
 
 -- user fields the add-on reads but does not create
 INSERT INTO CUFD (TableID, FieldID, AliasID, Descr, TypeID, EditType, SizeID, EditSize) VALUES
-('OCRD', 0, 'VatPLStat', 'Status VAT PL', 'A', '', 254, 254),
-('OCRD', 1, 'VatPLStatU', 'Status VAT PL - aktualizacja', 'A', '', 50, 50),
-('OCRD', 2, 'VatEUStat', 'Status VAT UE', 'A', '', 254, 254),
-('OCRD', 3, 'VatEUStatU', 'Status VAT UE - aktualizacja', 'A', '', 50, 50),
 ('OCRB', 0, 'FactorAcct', 'Konto faktora', 'A', '', 50, 50),
 ('OACT', 0, 'RozliczKonto490', 'Rozliczaj konto 490', 'A', '', 1, 1),
-('OPCH', 0, 'CT_WL_Date', 'Biala lista - data', 'D', '', 8, 8),
-('OPCH', 1, 'CT_WL_Entry', 'Biala lista - log', 'N', '', 11, 11),
-('OPCH', 2, 'CT_WL_Result', 'Biala lista - wynik', 'A', '', 254, 254),
 ('PWZ3', 0, 'CT_WL_Date', 'Biala lista - data', 'D', '', 8, 8),
 ('PWZ3', 1, 'CT_WL_Entry', 'Biala lista - log', 'N', '', 11, 11),
 ('PWZ3', 2, 'CT_WL_Result', 'Biala lista - wynik', 'A', '', 254, 254),

@@ -192,6 +192,12 @@ namespace SAPbobsCOM
 		public int Series { get; set; }
 	}
 
+	/// <summary>A document's series for one user (NNM2.UserSign).</summary>
+	public class DocumentSeriesUserParams : DocumentSeriesParams
+	{
+		public int UserSign { get; set; }
+	}
+
 	/// <summary>Numbering series: NNM1 (series), ONNM (default for all users), NNM2 (default per user).</summary>
 	public class SeriesService
 	{
@@ -206,6 +212,7 @@ namespace SAPbobsCOM
 				case SeriesServiceDataInterfaces.ssdiSeries: return new SeriesClass();
 				case SeriesServiceDataInterfaces.ssdiSeriesParams: return new SeriesParams();
 				case SeriesServiceDataInterfaces.ssdiDocumentSeriesParams: return new DocumentSeriesParams();
+				case SeriesServiceDataInterfaces.ssdiDocumentSeriesUserParams: return new DocumentSeriesUserParams();
 				case SeriesServiceDataInterfaces.ssdiDocumentTypeParams: return new DocumentTypeParams();
 				default: throw new COMException("Interface " + Interface + " is not supported", -2147467263);
 			}
@@ -265,6 +272,17 @@ namespace SAPbobsCOM
 				var p = Check(DocumentSeriesParams);
 				company.Execute("DELETE FROM NNM2 WHERE ObjectCode = @p0 AND DocSubType = @p1 AND UserSign = @p2", p.Document, p.DocumentSubType, company.UserSignature);
 				company.Execute("INSERT INTO NNM2 (ObjectCode, DocSubType, UserSign, Series) VALUES (@p0, @p1, @p2, @p3)", p.Document, p.DocumentSubType, company.UserSignature, p.Series);
+				return 0;
+			});
+		}
+
+		public void SetDefaultSeriesForUser(DocumentSeriesUserParams DocumentSeriesUserParams)
+		{
+			company.Throwing(() =>
+			{
+				var p = (DocumentSeriesUserParams)Check(DocumentSeriesUserParams);
+				company.Execute("DELETE FROM NNM2 WHERE ObjectCode = @p0 AND DocSubType = @p1 AND UserSign = @p2", p.Document, p.DocumentSubType, p.UserSign);
+				company.Execute("INSERT INTO NNM2 (ObjectCode, DocSubType, UserSign, Series) VALUES (@p0, @p1, @p2, @p3)", p.Document, p.DocumentSubType, p.UserSign, p.Series);
 				return 0;
 			});
 		}
