@@ -78,6 +78,10 @@ namespace Premium
                 }
                 if (pVal.MenuUID == MenuBuilder.LicMenuID)
                     kernel.Get<LicenseForm>().LoadForm(Path.Combine(Environment.CurrentDirectory, "UI", "Forms", "Custom", "License", "PremiumLicence.xml"));
+                else if (pVal.MenuUID == MenuBuilder.DocSeriesID)
+                    Forms.Custom.NumberingSeries.NumberingSeriesForm.Open(kernel);
+                else if (pVal.MenuUID == MenuBuilder.TaxActiveID)
+                    VatStatusCheckForm.Open(kernel);
                 else if (conf.EnUDOLine && pVal.MenuUID.StartsWith("CT_UDOS|"))
                     kernel.Get<UDOLineService>().MenuClickEvent(ref pVal, App);
             }
@@ -94,6 +98,9 @@ namespace Premium
             {
                 if (pVal.FormTypeEx == LicenseForm.FormType)
                     LicenseFormEvent(formUID, ref pVal);
+                kernel.Get<Forms.SAP.BusinessPartnersForm>().OnItemEvent(formUID, ref pVal, out bubbleEvent);
+                kernel.Get<Forms.Custom.CaptchaForm.CaptchaForm>().OnItemEvent(formUID, ref pVal, out bool captchaBubble);
+                bubbleEvent &= captchaBubble;
 
                 if (conf.EnUDOLine && !pVal.BeforeAction && (pVal.EventType == BoEventTypes.et_VALIDATE || pVal.EventType == BoEventTypes.et_CHOOSE_FROM_LIST))
                 {
