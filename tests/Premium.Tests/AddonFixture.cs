@@ -17,6 +17,7 @@ namespace Premium.Tests
     {
         public const string RegistersPrefix = "http://127.0.0.1:18080/";
         static Registers.RegistersServer registers;
+        static string registersFile;
 
         public string DbPath { get; }
         public IKernel Kernel { get; private set; }
@@ -40,13 +41,18 @@ namespace Premium.Tests
             return addon;
         }
 
-        /// <summary>Starts the registers stand-in once, on the address the add-on's settings name.</summary>
-        public static void StartRegisters()
+        /// <summary>
+        /// Starts the registers stand-in on the address the add-on's settings name, from the test bin's
+        /// registry.json or the given file; a server running on another file is restarted.
+        /// </summary>
+        public static void StartRegisters(string registryPath = null)
         {
-            if (registers != null)
+            registryPath = registryPath ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry.json");
+            if (registers != null && registersFile == registryPath)
                 return;
+            registers?.Stop();
             registers = new Registers.RegistersServer();
-            registers.Start(RegistersPrefix, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry.json"));
+            registers.Start(RegistersPrefix, registersFile = registryPath);
         }
 
         public string Run(params string[] commands)
