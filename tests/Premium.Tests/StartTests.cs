@@ -1,0 +1,31 @@
+using Xunit;
+
+namespace Premium.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void StartCreatesTablesFieldsConfigurationAndMenus()
+        {
+            using (var addon = Addon.Start())
+            {
+                Assert.Equal("localhost", addon.Scalar("SELECT U_LicSerAd FROM \"@CT_PR_CONF\" WHERE Code = '01'"));
+                Assert.Equal("CT_WL_Log", addon.Scalar("SELECT Code FROM OUDO WHERE Code = 'CT_WL_Log'"));
+                Assert.Equal(1L, addon.Scalar("SELECT COUNT(*) FROM CUFD WHERE TableID = 'OCRD' AND AliasID = 'VatPLStat'"));
+                Assert.True(addon.App.Menus.Exists("P_M_Lic"));
+                Assert.True(addon.App.Menus.Exists("T_A_N"));
+                Assert.False(addon.App.Menus.Exists("P_M_DS"));
+            }
+        }
+
+        [Fact]
+        public void LicensedMenuStaysClosedWithoutLicence()
+        {
+            using (var addon = Addon.Start("UPDATE \"@CT_PR_CONF\" SET U_EnCpSeries = 'Y' WHERE Code = '01'"))
+            {
+                Assert.True(addon.App.Menus.Exists("P_M_DS"));
+                Assert.Contains("Brak ważnej licencji Premium.", addon.Run("menu P_M_DS"));
+            }
+        }
+    }
+}
