@@ -196,12 +196,23 @@ namespace SAPbouiCOM
             RaiseLayoutKey(new LayoutKeyInfo { BeforeAction = false, FormUID = f.UniqueID, ReportCode = f.ReportType, LayoutKey = info.LayoutKey });
         }
 
+        /// <summary>The menu entries an add-on added, each with the entry it stands under.</summary>
+        void ShowMenus(Menus menus, string parent)
+        {
+            foreach (MenuItem m in menus)
+            {
+                if (!MenuTree.Any(t => t[1] == m.UID)) Print($"menu {m.UID} \"{m.String}\" under {parent}");
+                ShowMenus(m.SubMenus, m.UID);
+            }
+        }
+
         void Show(Form f)
         {
             if (f == null)
             {
                 foreach (var x in Forms.list) Print($"{x.UniqueID} {x.TypeEx} \"{x.Title}\"");
                 if (Forms.list.Count == 0) Print("(no open forms)");
+                ShowMenus(Menus, "");
                 return;
             }
             Print($"form {f.UniqueID} type {f.TypeEx} mode {f.Mode} title \"{f.Title}\"" + (f.ReportType != "" ? $" report {f.ReportType}" : ""));
