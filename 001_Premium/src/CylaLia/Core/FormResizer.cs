@@ -17,7 +17,7 @@ namespace CylaLia.Core.UI.Resizing
 
     /// <summary>
     /// Keeps, per form uid, the designed size (the hidden "smarker" item that the form loader puts
-    /// at client width and height) and the items to scale with their designed places.
+    /// at client width and height) and the items to scale.
     /// </summary>
     public class FormResizer
     {
@@ -26,7 +26,6 @@ namespace CylaLia.Core.UI.Resizing
             public int Width;
             public int Height;
             public List<Control> Controls = new List<Control>();
-            public Dictionary<string, int[]> Designed = new Dictionary<string, int[]>();
         }
 
         static readonly Dictionary<string, FormScaling> forms = new Dictionary<string, FormScaling>();
@@ -41,15 +40,7 @@ namespace CylaLia.Core.UI.Resizing
         public static void LoadScalingData(SAPbouiCOM.Form form, List<Control> controls)
         {
             lock (forms)
-            {
-                FormScaling scaling = forms[form.UniqueID];
-                scaling.Controls = controls;
-                foreach (var control in controls)
-                {
-                    var item = form.Items.Item(control.ItemUID);
-                    scaling.Designed[control.ItemUID] = new[] { item.Left, item.Top, item.Width, item.Height };
-                }
-            }
+                forms[form.UniqueID].Controls = controls;
         }
     }
 }
