@@ -146,22 +146,21 @@ namespace Ninject
 
 	class Binding
 	{
-		public readonly Type Service;
 		public Type Implementation;
 		public bool Singleton, Implicit, HasInstance;
 		public object Instance;
-		public readonly List<(string Name, Type Type, object Value)> Arguments = new List<(string, Type, object)>();
+		public readonly List<(Type Type, object Value)> Arguments = new List<(Type, object)>();
 		public readonly Dictionary<string, object> Properties = new Dictionary<string, object>();
 
 		public Binding(Type service)
 		{
-			Service = Implementation = service;
+			Implementation = service;
 		}
 
 		public bool FindArgument(ParameterInfo p, out object value)
 		{
 			foreach (var a in Arguments)
-				if (a.Name != null ? a.Name == p.Name : a.Type == p.ParameterType)
+				if (a.Type == p.ParameterType)
 				{
 					value = a.Value;
 					return true;
@@ -194,15 +193,9 @@ namespace Ninject
 			return this;
 		}
 
-		public IBindingWithOrOnSyntax<T> WithConstructorArgument(string name, object value)
-		{
-			binding.Arguments.Add((name, null, value));
-			return this;
-		}
-
 		public IBindingWithOrOnSyntax<T> WithConstructorArgument<TValue>(TValue value)
 		{
-			binding.Arguments.Add((null, typeof(TValue), value));
+			binding.Arguments.Add((typeof(TValue), value));
 			return this;
 		}
 

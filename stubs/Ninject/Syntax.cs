@@ -22,7 +22,6 @@ namespace Ninject.Syntax
 
 	public interface IBindingWithOrOnSyntax<T>
 	{
-		IBindingWithOrOnSyntax<T> WithConstructorArgument(string name, object value);
 		IBindingWithOrOnSyntax<T> WithConstructorArgument<TValue>(TValue value);
 		IBindingWithOrOnSyntax<T> WithPropertyValue(string name, object value);
 	}

@@ -9,7 +9,7 @@ using System.Threading;
 
 namespace Registers
 {
-	public partial class RegistersServer : IDisposable
+	public partial class RegistersServer
 	{
 		readonly object sync = new object();
 		HttpListener listener;
@@ -34,8 +34,6 @@ namespace Registers
 			listener = null;
 			l?.Close();
 		}
-
-		public void Dispose() => Stop();
 
 		/// <summary>The registry as in its file now; a changed file is read again and resets the captcha.</summary>
 		Registry Data

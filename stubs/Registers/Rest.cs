@@ -1,7 +1,6 @@
-// Stand-in of the outside registers: the two REST/JSON services. MF white list (api/search/nip, nips,
-// bank-account; api/check/nip/.../bank-account/...) and VIES (check-vat-number).
+// Stand-in of the outside registers: the two REST/JSON services. MF white list (api/search/nip/...)
+// and VIES (check-vat-number).
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
@@ -19,23 +18,21 @@ namespace Registers
 
 		static string RequestId() => Guid.NewGuid().ToString("N").Substring(0, 5) + "-" + Guid.NewGuid().ToString("N").Substring(0, 7);
 
-		/// <summary>The error answer for a malformed NIP or account, or null when it is well formed.</summary>
-		static (int, string, string)? WlBad(string kind, string value)
+		/// <summary>The error answer for a malformed NIP, or null when it is well formed.</summary>
+		static (int, string, string)? WlBad(string nip)
 		{
-			var nip = kind == "nip";
-			var name = nip ? "NIP" : "numer konta";
-			var length = nip ? 10 : 26;
-			if (string.IsNullOrEmpty(value))
-				return WlError(400, nip ? "WL-112" : "WL-109", $"Pole '{name}' nie może być puste.");
-			if (value.Length != length)
-				return WlError(400, nip ? "WL-113" : "WL-110", $"Pole '{name}' ma nieprawidłową długość. Wymagane {length} znaków ({(nip ? "1234567890" : "11112222333344445555666677")}).");
-			if (!value.All(char.IsDigit))
-				return WlError(400, nip ? "WL-114" : "WL-111", $"Pole '{name}' zawiera niedozwolone znaki. Wymagane tylko cyfry ({(nip ? "1234567890" : "11112222333344445555666677")}).");
-			if (nip && !Registry.ValidNip(value))
+			if (string.IsNullOrEmpty(nip))
+				return WlError(400, "WL-112", "Pole 'NIP' nie może być puste.");
+			if (nip.Length != 10)
+				return WlError(400, "WL-113", "Pole 'NIP' ma nieprawidłową długość. Wymagane 10 znaków (1234567890).");
+			if (!nip.All(char.IsDigit))
+				return WlError(400, "WL-114", "Pole 'NIP' zawiera niedozwolone znaki. Wymagane tylko cyfry (1234567890).");
+			if (!Registry.ValidNip(nip))
 				return WlError(400, "WL-115", "Nieprawidłowy NIP.");
 			return null;
 		}
 
+		/// <summary>search/nip/{nip}: the entity on the white list on that day.</summary>
 		(int, string, string) WhiteList(string[] parts, string dateText)
 		{
 			if (string.IsNullOrEmpty(dateText))
@@ -44,39 +41,14 @@ namespace Registers
 				return WlError(400, "WL-103", "Pole 'data' ma nieprawidłowy format.");
 			if (day > DateTime.Today)
 				return WlError(400, "WL-102", "Pole 'data' nie może być datą przyszłą.");
-			var data = Data;
-			// One (kind, value) pair per path argument: search/nip/{nip}, search/nips/{nip,...}, search/bank-account/{account},
-			// check/nip/{nip}/bank-account/{account}.
-			var args = new List<(string, string)>();
-			for (var i = 1; i + 1 < parts.Length; i += 2)
-				args.AddRange(parts[i + 1].Split(',').Select(v => (parts[i] == "nips" ? "nip" : parts[i], v)));
-			var route = parts.Length == 3 ? $"{parts[0]}/{parts[1]}" : parts.Length == 5 ? $"{parts[0]}/{parts[1]}/{parts[3]}" : "";
-			if (route != "search/nip" && route != "search/nips" && route != "search/bank-account" && route != "check/nip/bank-account" || args.Count == 0)
+			if (parts.Length != 3 || parts[0] != "search" || parts[1] != "nip")
 				return (404, "text/plain", "Not found");
-			foreach (var (kind, value) in args)
-				if (WlBad(kind, value) is (int, string, string) bad)
-					return bad;
-			var involved = args.SelectMany(a => a.Item1 == "nip" ? new[] { data.ByNip(a.Item2) } : data.Entities.Where(e => e.Accounts.Contains(a.Item2)).ToArray());
-			if (involved.Any(e => e != null && e.WhiteListLimit))
+			if (WlBad(parts[2]) is (int, string, string) bad)
+				return bad;
+			var entity = Data.ByNip(parts[2]);
+			if (entity != null && entity.WhiteListLimit)
 				return WlError(429, "WL-130", "Przekroczono limit zapytań.");
-			var result = new JObject();
-			switch (route)
-			{
-				case "search/nip":
-					result["subject"] = Subject(data.ByNip(args[0].Item2), day);
-					break;
-				case "search/nips":
-					result["entries"] = new JArray(args.Select(a => new JObject { ["identifier"] = a.Item2,
-						["subjects"] = new JArray(new[] { Subject(data.ByNip(a.Item2), day) }.Where(s => s != null)) }));
-					break;
-				case "search/bank-account":
-					result["subjects"] = new JArray(data.Entities.Where(e => e.Accounts.Contains(args[0].Item2)).Select(e => Subject(e, day)).Where(s => s != null));
-					break;
-				default:
-					var subject = Subject(data.ByNip(args[0].Item2), day);
-					result["accountAssigned"] = subject != null && subject["accountNumbers"].Values<string>().Contains(args[1].Item2) ? "TAK" : "NIE";
-					break;
-			}
+			var result = new JObject { ["subject"] = Subject(entity, day) };
 			result["requestDateTime"] = DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss");
 			result["requestId"] = RequestId();
 			return Json(200, new JObject { ["result"] = result });

@@ -1,5 +1,5 @@
 // Stand-in of the outside registers: the two SOAP 1.1 services, answered with hand-written envelopes.
-// MF "WeryfikacjaVAT" (SprawdzNIP, SprawdzNIPNaDzien) and the GUS service ICTGusService (captcha,
+// MF "WeryfikacjaVAT" (SprawdzNIP) and the GUS service ICTGusService (captcha,
 // DaneSzukaj, GetReport: XML strings root/dane as the GUS reports write them).
 using System;
 using System.Collections.Generic;
@@ -24,8 +24,8 @@ namespace Registers
 			var request = XDocument.Parse(body).Root.Element(Env + "Body");
 			string Arg(string name) => request.Descendants().FirstOrDefault(e => e.Name.LocalName == name)?.Value;
 			XElement answer;
-			if (path.StartsWith("/mf/") && (action == "SprawdzNIP" || action == "SprawdzNIPNaDzien"))
-				answer = MfStatus(Arg("NIP"), action == "SprawdzNIP" ? DateTime.Today : DateTime.Parse(Arg("Data")));
+			if (path.StartsWith("/mf/") && action == "SprawdzNIP")
+				answer = MfStatus(Arg("NIP"));
 			else if (path.StartsWith("/gus/") && GusResult(action, Arg) is object result)
 				answer = new XElement(Tempuri + action + "Response", new XElement(Tempuri + action + "Result", result));
 			else
@@ -36,15 +36,13 @@ namespace Registers
 		static string Envelope(XElement content) =>
 			new XElement(Env + "Envelope", new XAttribute(XNamespace.Xmlns + "s", Env), new XElement(Env + "Body", content)).ToString(SaveOptions.DisableFormatting);
 
-		XElement MfStatus(string nip, DateTime day)
+		XElement MfStatus(string nip)
 		{
 			string kod, text;
 			if (!Registry.ValidNip(nip))
 				(kod, text) = ("I", "Błąd zapytania - Nieprawidłowy Numer Identyfikacji Podatkowej");
-			else if (day.Date > DateTime.Today)
-				(kod, text) = ("D", "Błąd zapytania - Data spoza ustalonego zakresu");
 			else
-				switch (Data.ByNip(nip)?.VatOn(day))
+				switch (Data.ByNip(nip)?.VatOn(DateTime.Today))
 				{
 					case "czynny": (kod, text) = ("C", "Podmiot o podanym identyfikatorze podatkowym NIP jest zarejestrowany jako podatnik VAT czynny"); break;
 					case "zwolniony": (kod, text) = ("Z", "Podmiot o podanym identyfikatorze podatkowym NIP jest zarejestrowany jako podatnik VAT zwolniony"); break;

@@ -38,13 +38,11 @@ namespace SAPbobsCOM
 
 		int lastCode;
 		string lastMessage = "";
-		string newObjectKey = "";
 
 		public string CompanyDB { get; set; }
 		public string UserName { get; set; } = "manager";
 		public BoDataServerTypes DbServerType { get; set; } = BoDataServerTypes.dst_HANADB;
 		public SqliteConnection Connection { get; private set; }
-		public bool Connected => Connection != null;
 		public bool InTransaction { get; private set; }
 		public int Version => 1000200;
 
@@ -62,13 +60,6 @@ namespace SAPbobsCOM
 					using (var s = new StreamReader(typeof(Company).Assembly.GetManifestResourceStream("SAPbobsCOM.Schema.sql")))
 						Execute("BEGIN;\n" + s.ReadToEnd() + "\nCOMMIT;");
 			});
-		}
-
-		public void Disconnect()
-		{
-			Connection?.Close();
-			Connection = null;
-			InTransaction = false;
 		}
 
 		public int UserSignature => Convert.ToInt32(Scalar("SELECT USERID FROM OUSR WHERE USER_CODE = @p0", UserName) ?? 1);
@@ -110,9 +101,6 @@ namespace SAPbobsCOM
 			errCode = lastCode;
 			errMsg = lastMessage;
 		}
-
-		/// <summary>Key of the last record added through a DI object (e.g. the TransId of a journal entry).</summary>
-		public string GetNewObjectKey() => newObjectKey;
 
 		public DataTable Select(string sql, params object[] args)
 		{
@@ -177,7 +165,7 @@ namespace SAPbobsCOM
 		}
 
 		/// <summary>Runs a DI write in a savepoint; returns 0 or the error code, kept for GetLastError.</summary>
-		internal int Try(Action action, string newKey = null)
+		internal int Try(Action action)
 		{
 			lastCode = 0;
 			lastMessage = "";
@@ -212,8 +200,6 @@ namespace SAPbobsCOM
 			lastMessage = message;
 			return false;
 		}
-
-		internal void SetNewObjectKey(object key) => newObjectKey = Convert.ToString(key, CultureInfo.InvariantCulture);
 	}
 
 	internal class DiException : Exception
@@ -393,9 +379,6 @@ namespace SAPbobsCOM
 		public override object Invoke(object[] args)
 		{
 			if (args.Length == 0 || args[0] == null || args[0] is DBNull) return null;
-			DateTime d;
-			if (args.Length > 1 && args[1] is string f && DateTime.TryParseExact(Convert.ToString(args[0], CultureInfo.InvariantCulture), Db.DateFormat(f), CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
-				return d.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 			var v = Db.To('T', args[0]);
 			return v == null ? null : ((DateTime)v).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 		}

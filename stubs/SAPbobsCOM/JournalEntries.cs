@@ -11,7 +11,6 @@ namespace SAPbobsCOM
 		readonly Company company;
 		readonly List<Column> lineColumns;
 		Record head;
-		int? key;
 
 		internal JournalEntries(Company company)
 		{
@@ -25,7 +24,6 @@ namespace SAPbobsCOM
 			head = new Record(company, "OJDT");
 			UserFields = new UserFields(head.User);
 			Lines = new JournalEntries_Lines(this);
-			key = null;
 		}
 
 		internal Record NewLine() => new Record(lineColumns);
@@ -38,14 +36,6 @@ namespace SAPbobsCOM
 		public DateTime TaxDate { get => (DateTime)head["TaxDate"]; set => head["TaxDate"] = value; }
 		public DateTime VatDate { get => (DateTime)head["VatDate"]; set => head["VatDate"] = value; }
 		public string Memo { get => (string)head["Memo"]; set => head["Memo"] = value; }
-		public string Reference { get => (string)head["Ref1"]; set => head["Ref1"] = value; }
-		public string Reference2 { get => (string)head["Ref2"]; set => head["Ref2"] = value; }
-		public string Reference3 { get => (string)head["Ref3"]; set => head["Ref3"] = value; }
-		public string TransactionCode { get => (string)head["TransCode"]; set => head["TransCode"] = value; }
-		public string ProjectCode { get => (string)head["Project"]; set => head["Project"] = value; }
-		public int Series { get => (int)head["DocSeries"]; set => head["DocSeries"] = value; }
-		public int JdtNum => (int)head["TransId"];
-		public int Number => (int)head["Number"];
 
 		public bool GetByKey(int JdtNum)
 		{
@@ -62,7 +52,6 @@ namespace SAPbobsCOM
 					lines.Add(line);
 				}
 			Lines.Items = lines.Count > 0 ? lines : Lines.Items;
-			key = JdtNum;
 			return true;
 		}
 
@@ -114,21 +103,6 @@ namespace SAPbobsCOM
 						if (l.Raw(date) == null) l[date] = head[date];
 					company.Insert("JDT1", l.Pairs.Where(p => p.Value != null));
 				}
-				company.SetNewObjectKey(transId);
-			});
-		}
-
-		static readonly string[] FixedLineColumns = { "TransId", "Line_ID", "Account", "ShortName", "Debit", "Credit" };
-
-		/// <summary>Writes back the header and the line fields of an entry read by GetByKey (not accounts or amounts).</summary>
-		public int Update()
-		{
-			return company.Try(() =>
-			{
-				if (key == null) throw new DiException(-1101, "No journal entry loaded; call GetByKey first");
-				company.Update("OJDT", head.Pairs.Where(p => p.Key != "TransId"), "TransId = {0}", key.Value);
-				foreach (var l in Lines.Items)
-					company.Update("JDT1", l.Pairs.Where(p => !FixedLineColumns.Contains(p.Key, StringComparer.OrdinalIgnoreCase)), "TransId = {0} AND Line_ID = {1}", key.Value, l["Line_ID"]);
 			});
 		}
 	}
@@ -167,7 +141,6 @@ namespace SAPbobsCOM
 		public UserFields UserFields => new UserFields(L.User);
 		public int Line_ID => (int)L["Line_ID"];
 		public string AccountCode { get => (string)L["Account"]; set => L["Account"] = value; }
-		public string ShortName { get => (string)L["ShortName"]; set => L["ShortName"] = value; }
 		public string ContraAccount { get => (string)L["ContraAct"]; set => L["ContraAct"] = value; }
 		public double Debit { get => (double)L["Debit"]; set => L["Debit"] = value; }
 		public double Credit { get => (double)L["Credit"]; set => L["Credit"] = value; }

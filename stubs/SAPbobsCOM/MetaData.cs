@@ -71,7 +71,6 @@ namespace SAPbobsCOM
 				company.Execute($"CREATE TABLE {Db.Q("@" + TableName)} ({columns})");
 				company.Execute("INSERT INTO OUTB (TableName, Descr, ObjectType, Archivable) VALUES (@p0, @p1, @p2, @p3)",
 					TableName, TableDescription ?? TableName, (int)TableType, Archivable == BoYesNoEnum.tYES ? "Y" : "N");
-				company.SetNewObjectKey(TableName);
 			});
 		}
 	}
@@ -81,10 +80,8 @@ namespace SAPbobsCOM
 		internal readonly List<string[]> Lines = new List<string[]> { new string[2] };
 		int current;
 
-		public int Count => Lines.Count;
 		public string Value { get => Lines[current][0] ?? ""; set => Lines[current][0] = value; }
 		public string Description { get => Lines[current][1] ?? ""; set => Lines[current][1] = value; }
-		public void SetCurrentLine(int LineNum) => current = LineNum >= 0 && LineNum < Lines.Count ? LineNum : throw new ArgumentOutOfRangeException(nameof(LineNum));
 
 		/// <summary>Appends an empty line and makes it current, as the DI API does.</summary>
 		public void Add()
@@ -110,34 +107,9 @@ namespace SAPbobsCOM
 		public string DefaultValue { get; set; }
 		public BoYesNoEnum Mandatory { get; set; } = BoYesNoEnum.tNO;
 		public string LinkedTable { get; set; }
-		public int FieldID { get; private set; } = -1;
 		public ValidValuesMD ValidValues { get; private set; } = new ValidValuesMD();
 
 		static readonly string TypeIds = "AMNDB";
-
-		public bool GetByKey(string TableName, int FieldID)
-		{
-			var row = company.Select("SELECT AliasID, Descr, TypeID, EditType, SizeID, EditSize, Dflt, \"NotNull\", RTable FROM CUFD WHERE TableID = @p0 AND FieldID = @p1", TableName, FieldID).Rows.Cast<DataRow>().FirstOrDefault();
-			if (row == null) return false;
-			this.TableName = TableName;
-			this.FieldID = FieldID;
-			Name = (string)row[0];
-			Description = row[1] as string;
-			Type = (BoFieldTypes)Math.Max(0, TypeIds.IndexOf(Convert.ToString(row[2])));
-			var editType = Convert.ToString(row[3]);
-			SubType = editType == "" ? BoFldSubTypes.st_None : (BoFldSubTypes)editType[0];
-			Size = Convert.ToInt32(row[4] is DBNull ? 0 : row[4]);
-			EditSize = Convert.ToInt32(row[5] is DBNull ? 0 : row[5]);
-			DefaultValue = row[6] as string;
-			Mandatory = (row[7] as string) == "Y" ? BoYesNoEnum.tYES : BoYesNoEnum.tNO;
-			LinkedTable = row[8] as string;
-			ValidValues = new ValidValuesMD();
-			ValidValues.Lines.Clear();
-			foreach (DataRow v in company.Select("SELECT FldValue, Descr FROM UFD1 WHERE TableID = @p0 AND FieldID = @p1 ORDER BY IndexID", TableName, FieldID).Rows)
-				ValidValues.Lines.Add(new[] { v[0] as string, v[1] as string });
-			if (ValidValues.Lines.Count == 0) ValidValues.Lines.Add(new string[2]);
-			return true;
-		}
 
 		/// <summary>Adds column U_Name to the table (default value as the column default) and its CUFD/UFD1 rows.</summary>
 		public int Add()
@@ -168,8 +140,6 @@ namespace SAPbobsCOM
 					Size > 0 ? Size : EditSize, EditSize, string.IsNullOrEmpty(DefaultValue) ? null : DefaultValue, Mandatory == BoYesNoEnum.tYES ? "Y" : "N", LinkedTable);
 				for (int i = 0; i < values.Count; i++)
 					company.Execute("INSERT INTO UFD1 (TableID, FieldID, IndexID, FldValue, Descr) VALUES (@p0, @p1, @p2, @p3, @p4)", TableName, fieldId, i, values[i][0], values[i][1] ?? "");
-				FieldID = fieldId;
-				company.SetNewObjectKey(TableName + "\t" + fieldId);
 			});
 		}
 
@@ -189,14 +159,6 @@ namespace SAPbobsCOM
 		public string Name { get; set; }
 		public BoUDOObjType ObjectType { get; set; } = BoUDOObjType.boud_MasterData;
 		public string TableName { get; set; }
-		public BoYesNoEnum CanCancel { get; set; } = BoYesNoEnum.tNO;
-		public BoYesNoEnum CanClose { get; set; } = BoYesNoEnum.tNO;
-		public BoYesNoEnum CanDelete { get; set; } = BoYesNoEnum.tYES;
-		public BoYesNoEnum CanFind { get; set; } = BoYesNoEnum.tNO;
-		public BoYesNoEnum CanLog { get; set; } = BoYesNoEnum.tNO;
-		public BoYesNoEnum CanYearTransfer { get; set; } = BoYesNoEnum.tNO;
-		public BoYesNoEnum CanCreateDefaultForm { get; set; } = BoYesNoEnum.tNO;
-		public BoYesNoEnum ManageSeries { get; set; } = BoYesNoEnum.tNO;
 
 		public bool GetByKey(string Code)
 		{
@@ -222,7 +184,6 @@ namespace SAPbobsCOM
 				if (tableType == null || Convert.ToInt32(tableType) != (int)expected)
 					throw new DiException(-5002, "Table '" + TableName + "' is not a " + expected + " user table");
 				company.Execute("INSERT INTO OUDO (Code, Name, TableName, TYPE) VALUES (@p0, @p1, @p2, @p3)", Code, Name ?? Code, TableName, (int)ObjectType);
-				company.SetNewObjectKey(Code);
 			});
 		}
 	}

@@ -21,7 +21,6 @@ namespace SAPbobsCOM
 		public Fields Fields { get; private set; }
 		public int RecordCount => rows.Count;
 		public bool EoF => position >= rows.Count;
-		public bool BoF => position <= 0;
 
 		/// <summary>Runs the add-on's SQL (HANA dialect) on SQLite and keeps every row.</summary>
 		public void DoQuery(string QueryStr)
@@ -54,8 +53,6 @@ namespace SAPbobsCOM
 
 		public void MoveFirst() => Move(0);
 		public void MoveNext() => Move(position + 1);
-		public void MovePrevious() => Move(position - 1);
-		public void MoveLast() => Move(rows.Count - 1);
 
 		void Move(int to)
 		{
@@ -82,8 +79,6 @@ namespace SAPbobsCOM
 		{
 			Values = columns.Select(c => c.Default).ToArray();
 		}
-
-		public int Count => Names.Length;
 
 		public Field Item(object Index)
 		{
@@ -125,22 +120,6 @@ namespace SAPbobsCOM
 		{
 			this.owner = owner;
 			Index = index;
-		}
-
-		public string Name => owner.Names[Index];
-
-		public BoFieldTypes Type
-		{
-			get
-			{
-				switch (owner.Kinds[Index])
-				{
-					case 'I': return BoFieldTypes.db_Numeric;
-					case 'D': return BoFieldTypes.db_Float;
-					case 'T': return BoFieldTypes.db_Date;
-					default: return BoFieldTypes.db_Alpha;
-				}
-			}
 		}
 
 		public dynamic Value

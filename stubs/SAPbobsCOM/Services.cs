@@ -80,17 +80,8 @@ namespace SAPbobsCOM
 				if (r.Raw("CreateDate") == null) r["CreateDate"] = DateTime.Today;
 				if (r.Raw("CreateTime") == null) r["CreateTime"] = DateTime.Now.Hour * 100 + DateTime.Now.Minute;
 				company.Insert(table, r.Pairs.Where(p => p.Value != null));
-				company.SetNewObjectKey(key);
 				return new GeneralDataParams(KeyName, key);
 			});
-		}
-
-		public GeneralData GetByParams(GeneralDataParams GeneralDataParams)
-		{
-			var data = new GeneralData(new Record(company, table));
-			if (!data.Record.Load(company, $"SELECT * FROM {Db.Q(table)} WHERE {Db.Q(KeyName)} = @p0", GeneralDataParams.GetProperty(KeyName)))
-				throw new COMException("No matching records found", -2028);
-			return data;
 		}
 	}
 
@@ -105,29 +96,17 @@ namespace SAPbobsCOM
 			if (!Record.Has(Name)) throw new COMException("Property '" + Name + "' of 'GeneralData' is invalid", -5002);
 			Record[Name] = Value;
 		}
-
-		public dynamic GetProperty(string Name)
-		{
-			if (!Record.Has(Name)) throw new COMException("Property '" + Name + "' of 'GeneralData' is invalid", -5002);
-			return Record[Name];
-		}
 	}
 
 	public class GeneralDataParams
 	{
 		readonly string keyName;
-		object key;
+		readonly object key;
 
 		internal GeneralDataParams(string keyName, object key)
 		{
 			this.keyName = keyName;
 			this.key = key;
-		}
-
-		public void SetProperty(string Name, object Value)
-		{
-			if (!string.Equals(Name, keyName, StringComparison.OrdinalIgnoreCase)) throw new COMException("Property '" + Name + "' of 'GeneralDataParams' is invalid", -5002);
-			key = Value;
 		}
 
 		public dynamic GetProperty(string Name)
@@ -137,17 +116,15 @@ namespace SAPbobsCOM
 		}
 	}
 
-	/// <summary>A numbering series (an interface, as in the DI API, since it has a member named Series).</summary>
+	/// <summary>A numbering series (an interface, as in the DI API).</summary>
 	public interface Series
 	{
-		int Series { get; set; }
 		string Document { get; set; }
 		string DocumentSubType { get; set; }
 		string Name { get; set; }
 		string Prefix { get; set; }
 		string Suffix { get; set; }
 		int InitialNumber { get; set; }
-		int NextNumber { get; set; }
 		int LastNumber { get; set; }
 		string PeriodIndicator { get; set; }
 		string Remarks { get; set; }
@@ -158,14 +135,12 @@ namespace SAPbobsCOM
 
 	public class SeriesClass : Series
 	{
-		public int Series { get; set; }
 		public string Document { get; set; }
 		public string DocumentSubType { get; set; } = "--";
 		public string Name { get; set; }
 		public string Prefix { get; set; } = "";
 		public string Suffix { get; set; } = "";
 		public int InitialNumber { get; set; } = 1;
-		public int NextNumber { get; set; }
 		public int LastNumber { get; set; }
 		public string PeriodIndicator { get; set; } = "Default";
 		public string Remarks { get; set; } = "";
@@ -177,12 +152,6 @@ namespace SAPbobsCOM
 	public class SeriesParams
 	{
 		public int Series { get; set; }
-	}
-
-	public class DocumentTypeParams
-	{
-		public string Document { get; set; }
-		public string DocumentSubType { get; set; } = "--";
 	}
 
 	public class DocumentSeriesParams
@@ -210,10 +179,8 @@ namespace SAPbobsCOM
 			switch (Interface)
 			{
 				case SeriesServiceDataInterfaces.ssdiSeries: return new SeriesClass();
-				case SeriesServiceDataInterfaces.ssdiSeriesParams: return new SeriesParams();
 				case SeriesServiceDataInterfaces.ssdiDocumentSeriesParams: return new DocumentSeriesParams();
 				case SeriesServiceDataInterfaces.ssdiDocumentSeriesUserParams: return new DocumentSeriesUserParams();
-				case SeriesServiceDataInterfaces.ssdiDocumentTypeParams: return new DocumentTypeParams();
 				default: throw new COMException("Interface " + Interface + " is not supported", -2147467263);
 			}
 		}
@@ -234,45 +201,7 @@ namespace SAPbobsCOM
 					"VALUES (@p0, @p1, @p2, @p3, @p4, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12)",
 					Series.Document, Series.DocumentSubType, number, Series.Name, Series.InitialNumber, Series.LastNumber == 0 ? (object)null : Series.LastNumber,
 					Series.Prefix, Series.Suffix, Series.Remarks, (int)Series.GroupCode, YesNo(Series.Locked), Series.PeriodIndicator, YesNo(Series.IsManual));
-				company.SetNewObjectKey(number);
 				return new SeriesParams { Series = number };
-			});
-		}
-
-		public Series GetSeries(SeriesParams SeriesParams)
-		{
-			var row = company.Select("SELECT * FROM NNM1 WHERE Series = @p0", SeriesParams.Series).Rows.Cast<DataRow>().FirstOrDefault();
-			if (row == null) throw new COMException("No matching records found", -2028);
-			string Str(string c) => row[c] as string ?? "";
-			int Int(string c) => row[c] is DBNull ? 0 : Convert.ToInt32(row[c]);
-			Series series = new SeriesClass
-			{
-				Document = Str("ObjectCode"), DocumentSubType = Str("DocSubType"), Name = Str("SeriesName"),
-				Prefix = Str("BeginStr"), Suffix = Str("EndStr"), InitialNumber = Int("InitialNum"), NextNumber = Int("NextNumber"),
-				LastNumber = Int("LastNum"), PeriodIndicator = Str("Indicator"), Remarks = Str("Remark"), GroupCode = (BoSeriesGroupEnum)Int("GroupCode"),
-				Locked = Str("Locked") == "Y" ? BoYesNoEnum.tYES : BoYesNoEnum.tNO, IsManual = Str("IsManual") == "Y" ? BoYesNoEnum.tYES : BoYesNoEnum.tNO,
-			};
-			series.Series = Int("Series");
-			return series;
-		}
-
-		/// <summary>The current user's default series of the document (NNM2, else ONNM).</summary>
-		public Series GetDefaultSeries(DocumentTypeParams DocumentTypeParams)
-		{
-			var series = company.Scalar("SELECT Series FROM NNM2 WHERE ObjectCode = @p0 AND DocSubType = @p1 AND UserSign = @p2", DocumentTypeParams.Document, DocumentTypeParams.DocumentSubType, company.UserSignature)
-				?? company.Scalar("SELECT DfltSeries FROM ONNM WHERE ObjectCode = @p0 AND DocSubType = @p1", DocumentTypeParams.Document, DocumentTypeParams.DocumentSubType);
-			if (series == null) throw new COMException("No default series for document " + DocumentTypeParams.Document, -2028);
-			return GetSeries(new SeriesParams { Series = Convert.ToInt32(series) });
-		}
-
-		public void SetDefaultSeriesForCurrentUser(DocumentSeriesParams DocumentSeriesParams)
-		{
-			company.Throwing(() =>
-			{
-				var p = Check(DocumentSeriesParams);
-				company.Execute("DELETE FROM NNM2 WHERE ObjectCode = @p0 AND DocSubType = @p1 AND UserSign = @p2", p.Document, p.DocumentSubType, company.UserSignature);
-				company.Execute("INSERT INTO NNM2 (ObjectCode, DocSubType, UserSign, Series) VALUES (@p0, @p1, @p2, @p3)", p.Document, p.DocumentSubType, company.UserSignature, p.Series);
-				return 0;
 			});
 		}
 

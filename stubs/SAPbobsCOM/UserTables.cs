@@ -11,8 +11,6 @@ namespace SAPbobsCOM
 
 		internal UserTables(Company company) { this.company = company; }
 
-		public int Count => System.Convert.ToInt32(company.Scalar("SELECT COUNT(*) FROM OUTB"));
-
 		/// <summary>The user table by its name without "@" (or by its position in OUTB).</summary>
 		public UserTable Item(object Index)
 		{
@@ -86,7 +84,6 @@ namespace SAPbobsCOM
 					throw new DiException(-2035, "This entry already exists in the following tables (" + Table + ")");
 				if (string.IsNullOrEmpty((string)record.Raw("Name"))) record["Name"] = code;
 				company.Insert(Table, record.Pairs.Where(p => p.Value != null));
-				company.SetNewObjectKey(code);
 			});
 		}
 
@@ -97,16 +94,6 @@ namespace SAPbobsCOM
 				if (key == null) throw new DiException(-1101, "No record loaded; call GetByKey first");
 				company.Update(Table, record.Pairs, "Code = {0}", key);
 				key = Code;
-			});
-		}
-
-		public int Remove()
-		{
-			return company.Try(() =>
-			{
-				if (key == null) throw new DiException(-1101, "No record loaded; call GetByKey first");
-				company.Execute($"DELETE FROM {Db.Q(Table)} WHERE Code = @p0", key);
-				Clear();
 			});
 		}
 	}

@@ -71,9 +71,8 @@ namespace SAPbouiCOM
         {
             new[] { "", "43520", "Modules" }, new[] { "43520", "3328", "Administration" }, new[] { "3328", "43524", "43524" },
             new[] { "43524", "8208", "8208" }, new[] { "3328", "8704", "8704" }, new[] { "8704", "13062", "13062" }, new[] { "8704", "43549", "43549" },
-            new[] { "", "512", "File" }, new[] { "512", "519", "Print Preview" }, new[] { "512", "520", "Print" },
-            new[] { "", "1280", "Data" }, new[] { "1280", "1281", "Find" }, new[] { "1280", "1282", "Add" }, new[] { "1280", "1288", "Next Record" },
-            new[] { "1280", "1289", "Previous Record" }, new[] { "1280", "1290", "First Data Record" }, new[] { "1280", "1291", "Last Data Record" },
+            new[] { "", "512", "File" }, new[] { "512", "520", "Print" },
+            new[] { "", "1280", "Data" }, new[] { "1280", "1289", "Previous Record" },
         };
 
         internal Application(SAPbobsCOM.Company di)
@@ -129,7 +128,6 @@ namespace SAPbouiCOM
             switch (Object)
             {
                 case BoCreatableObjectType.cot_MenuCreationParams: return new MenuCreationParams();
-                case BoCreatableObjectType.cot_Conditions: return new Conditions();
                 default: throw new Exception($"CreateObject - {Object} is not supported");
             }
         }

@@ -138,7 +138,7 @@ namespace SAPbouiCOM
         static string Valid(ValidValues values, string v)
             => (values.list.FirstOrDefault(x => x.Value == v) ?? values.list.FirstOrDefault(x => x.Description == v) ?? throw new Exception($"ComboBox - {v} is not a valid value")).Value;
 
-        /// <summary>A click on an item: "1" adds or updates a system form's record (or confirms/closes), "2" closes, folders select their pane, linked buttons open their object.</summary>
+        /// <summary>A click on an item: "1" adds or updates a system form's record (or confirms/closes), "2" closes, linked buttons open their object.</summary>
         void Press(Form f, Item it)
         {
             if (!it.Enabled || !it.Visible) throw new Exception($"Item - {it.UniqueID} is not enabled");
@@ -155,7 +155,6 @@ namespace SAPbouiCOM
                 else close = f.Mode == BoFormMode.fm_OK_MODE;
             }
             else if (uid == "2" && sp is Button) close = true;
-            else if (sp is Folder fo) fo.Select();
             else if (sp is CheckBox ch)
             {
                 ch.Checked = !ch.Checked;
@@ -171,7 +170,7 @@ namespace SAPbouiCOM
             if (close && Forms.list.Contains(f)) Forms.Close(f, true);
         }
 
-        /// <summary>A chosen menu: events before and after, and the client's own action for record, add and print menus.</summary>
+        /// <summary>A chosen menu: events before and after, and the client's own action for the previous-record and print menus.</summary>
         void Menu(string uid)
         {
             var form = Forms.list.Count > 0 ? Forms.ActiveForm : null;
@@ -179,9 +178,8 @@ namespace SAPbouiCOM
             if (!item.Enabled) throw new Exception($"Menu - Menu {uid} is disabled");
             if (RaiseMenu(new SAPbouiCOM.MenuEvent { MenuUID = uid, BeforeAction = true }))
             {
-                if (form != null && form.ObjectType != "" && uid == "1282") form.NewRecord();
-                if (form != null && form.ObjectType != "" && new[] { "1288", "1289", "1290", "1291" }.Contains(uid)) form.Navigate(uid);
-                if (form != null && (uid == "519" || uid == "520")) PrintForm(form);
+                if (form != null && form.ObjectType != "" && uid == "1289") form.Previous();
+                if (form != null && uid == "520") PrintForm(form);
                 RaiseMenu(new SAPbouiCOM.MenuEvent { MenuUID = uid, BeforeAction = false });
             }
             CloseContextMenu();
@@ -190,10 +188,10 @@ namespace SAPbouiCOM
         /// <summary>Printing asks the add-on for the layout key (before and after), then prints.</summary>
         void PrintForm(Form f)
         {
-            var info = new LayoutKeyInfo { BeforeAction = true, FormUID = f.UniqueID, ReportCode = f.ReportType };
+            var info = new LayoutKeyInfo { BeforeAction = true, FormUID = f.UniqueID };
             if (!RaiseLayoutKey(info)) return;
             Print($"[print] {f.UniqueID} report {f.ReportType} key {info.LayoutKey}");
-            RaiseLayoutKey(new LayoutKeyInfo { BeforeAction = false, FormUID = f.UniqueID, ReportCode = f.ReportType, LayoutKey = info.LayoutKey });
+            RaiseLayoutKey(new LayoutKeyInfo { BeforeAction = false, FormUID = f.UniqueID, LayoutKey = info.LayoutKey });
         }
 
         /// <summary>The menu entries an add-on added, each with the entry it stands under.</summary>

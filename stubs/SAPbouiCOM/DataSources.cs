@@ -1,7 +1,6 @@
 // Stand-in of the SAP Business One UI API (SAPbouiCOM): a form's user data sources and its DB
 // data sources, whose records come from and go back to the company database.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
@@ -23,18 +22,15 @@ namespace SAPbouiCOM
 
     public class UserDataSource
     {
-        internal UserDataSource(string uid, BoDataType type, int length) { UID = uid; DataType = type; Length = length; }
+        internal UserDataSource(string uid) { UID = uid; }
         public string UID { get; }
-        public BoDataType DataType { get; }
-        public int Length { get; }
         public string Value { get; set; } = "";
         public string ValueEx { get => Value; set => Value = value ?? ""; }
     }
 
-    public class UserDataSources : IEnumerable
+    public class UserDataSources
     {
         readonly List<UserDataSource> list = new List<UserDataSource>();
-        public int Count => list.Count;
 
         public UserDataSource Item(object Index)
             => Index is int i ? list[i] : list.FirstOrDefault(d => d.UID == (string)Index) ?? throw new Exception($"Data Source - User data source {Index} not found");
@@ -42,21 +38,17 @@ namespace SAPbouiCOM
         public UserDataSource Add(string UID, BoDataType DataType, int Length = 10)
         {
             if (list.Any(d => d.UID == UID)) throw new Exception($"Data Source - User data source {UID} already exists");
-            var d = new UserDataSource(UID, DataType, Length);
+            var d = new UserDataSource(UID);
             list.Add(d);
             return d;
         }
-
-        public IEnumerator GetEnumerator() => list.GetEnumerator();
     }
 
-    public class DBDataSources : IEnumerable
+    public class DBDataSources
     {
         readonly Form form;
         internal readonly List<DBDataSource> list = new List<DBDataSource>();
         internal DBDataSources(Form form) { this.form = form; }
-
-        public int Count => list.Count;
 
         public DBDataSource Item(object Index)
             => Index is int i ? list[i] : list.FirstOrDefault(d => string.Equals(d.TableName, (string)Index, StringComparison.OrdinalIgnoreCase)) ?? throw new Exception($"Data Source - DB data source {Index} not found");
@@ -67,24 +59,6 @@ namespace SAPbouiCOM
             if (d == null) list.Add(d = new DBDataSource(form.app.DI, TableName));
             return d;
         }
-
-        public IEnumerator GetEnumerator() => list.GetEnumerator();
-    }
-
-    public class Condition
-    {
-        public string Alias { get; set; } = "";
-        public BoConditionOperation Operation { get; set; } = BoConditionOperation.co_EQUAL;
-        public string CondVal { get; set; } = "";
-        public BoConditionRelationship Relationship { get; set; }
-    }
-
-    public class Conditions
-    {
-        internal readonly List<Condition> list = new List<Condition>();
-        public int Count => list.Count;
-        public Condition Add() { var c = new Condition(); list.Add(c); return c; }
-        public Condition Item(object Index) => list[Convert.ToInt32(Index)];
     }
 
     /// <summary>
@@ -127,18 +101,6 @@ namespace SAPbouiCOM
         public void SetValue(object Index, int RecordNumber, string NewVal) => Records[RecordNumber][Field(Index)] = NewVal ?? "";
 
         public void Clear() { Records.Clear(); Offset = 0; }
-
-        public void InsertRecord(int RecordNumber) => Records.Insert(RecordNumber, NewRecord());
-
-        public void RemoveRecord(int RecordNumber) => Records.RemoveAt(RecordNumber);
-
-        /// <summary>Loads the table's records that meet the conditions (all records without them).</summary>
-        public void Query(Conditions Conditions = null)
-        {
-            var list = Conditions?.list ?? new List<Condition>();
-            var where = list.Count == 0 ? "" : " WHERE " + string.Join(" AND ", list.Select((c, i) => $"\"{Field(c.Alias)}\" = @p{i}"));
-            Load(where, list.Select(c => DbValue(c.Alias, c.CondVal)).ToArray());
-        }
 
         /// <summary>A new record holding the columns' default values.</summary>
         internal Dictionary<string, string> NewRecord() => Fields.ToDictionary(f => f, f => defaults[f], StringComparer.OrdinalIgnoreCase);

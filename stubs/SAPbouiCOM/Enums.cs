@@ -91,7 +91,6 @@ namespace SAPbouiCOM
     {
         cot_FormCreationParams = 0,
         cot_MenuCreationParams = 1,
-        cot_Conditions = 3,
     }
 
     public enum BoDataType
@@ -109,23 +108,5 @@ namespace SAPbouiCOM
         ln_English = 3,
         ln_Polish = 5,
         ln_German = 9,
-    }
-
-    public enum BoSearchKey
-    {
-        psk_Index = 0,
-        psk_ByValue = 1,
-        psk_ByDescription = 2,
-    }
-
-    public enum BoConditionOperation
-    {
-        co_EQUAL = 1,
-    }
-
-    public enum BoConditionRelationship
-    {
-        cr_NONE = 0,
-        cr_AND = 1,
     }
 }

@@ -14,12 +14,9 @@ namespace SAPbouiCOM
         public BoEventTypes EventType { get; internal set; }
         public bool BeforeAction { get; internal set; }
         public bool ActionSuccess { get; internal set; }
-        public bool InnerEvent { get; internal set; }
         public string FormUID { get; internal set; }
         public int FormType { get; internal set; }
         public string FormTypeEx { get; internal set; }
-        public int FormTypeCount { get; internal set; }
-        public int FormMode { get; internal set; }
         public string ItemUID { get; internal set; } = "";
         public string ColUID { get; internal set; } = "";
         public int Row { get; internal set; } = -1;
@@ -30,7 +27,6 @@ namespace SAPbouiCOM
     {
         public string MenuUID { get; internal set; }
         public bool BeforeAction { get; internal set; }
-        public bool InnerEvent { get; internal set; }
     }
 
     public class BusinessObjectInfo
@@ -48,21 +44,17 @@ namespace SAPbouiCOM
 
     public class ContextMenuInfo
     {
-        public BoEventTypes EventType { get; internal set; } = BoEventTypes.et_RIGHT_CLICK;
         public bool BeforeAction { get; internal set; }
         public bool ActionSuccess { get; internal set; }
         public string FormUID { get; internal set; }
         public string ItemUID { get; internal set; }
-        public string ColUID { get; internal set; } = "";
         public int Row { get; internal set; } = -1;
     }
 
     public class LayoutKeyInfo
     {
-        public BoEventTypes EventType { get; internal set; } = BoEventTypes.et_PRINT_LAYOUT_KEY;
         public bool BeforeAction { get; internal set; }
         public string FormUID { get; internal set; }
-        public string ReportCode { get; internal set; } = "";
         public string LayoutKey { get; set; } = "";
     }
 }

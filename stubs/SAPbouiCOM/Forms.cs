@@ -23,8 +23,6 @@ namespace SAPbouiCOM
 
         internal static string Dir => Path.Combine(Path.GetDirectoryName(new Uri(typeof(Forms).Assembly.CodeBase).LocalPath), "Forms");
 
-        public int Count => list.Count;
-
         public Form ActiveForm => (active != null && list.Contains(active) ? active : list.LastOrDefault()) ?? throw new Exception("Form - No active form");
 
         public Form Item(object Index)
@@ -117,13 +115,6 @@ namespace SAPbouiCOM
             TypeEx = X.A(f, "FormType");
             Title = X.A(f, "title");
             ObjectType = X.A(f, "ObjectType");
-            Left = X.I(f, "left");
-            Top = X.I(f, "top");
-            Width = X.I(f, "width");
-            Height = X.I(f, "height");
-            ClientWidth = X.I(f, "client_width");
-            ClientHeight = X.I(f, "client_height");
-            PaneLevel = X.I(f, "pane");
             visible = X.A(f, "visible") != "0";
             if (ObjectType != "") mode = BoFormMode.fm_ADD_MODE;
             Items = new Items(this);
@@ -148,10 +139,7 @@ namespace SAPbouiCOM
             it.Visible = X.A(e, "visible") != "0";
             it.Enabled = X.A(e, "enabled") != "0";
             it.AffectsFormMode = X.A(e, "AffectsFormMode") != "0";
-            it.FromPane = X.I(e, "from_pane");
-            it.ToPane = X.I(e, "to_pane");
             it.LinkTo = X.A(e, "linkto");
-            it.Description = X.A(e, "description");
             var s = X.P(e, "specific").FirstOrDefault();
             if (s == null) return;
             it.caption = X.A(s, "caption");
@@ -159,15 +147,13 @@ namespace SAPbouiCOM
             var sp = it.Spec;
             if (sp is CheckBox cb) { cb.ValOn = X.A(s, "val_on") == "" ? "Y" : X.A(s, "val_on"); cb.ValOff = X.A(s, "val_off") == "" ? "N" : X.A(s, "val_off"); }
             if (sp is ComboBox co) foreach (var v in X.P(s, "ValidValues/action/ValidValue")) co.ValidValues.Add(X.A(v, "value"), X.A(v, "description"));
-            if (sp is Folder fo) { fo.AutoPaneSelection = X.A(s, "AutoPaneSelection") == "1"; fo.pane = X.I(s, "pane"); }
+            if (sp is Folder fo) fo.AutoPaneSelection = X.A(s, "AutoPaneSelection") == "1";
             if (sp is LinkedButton lb) lb.LinkedObjectType = X.A(s, "LinkedObjectType") != "" ? X.A(s, "LinkedObjectType") : X.A(s, "linkedObject");
             if (sp is PictureBox pb && X.A(s, "picture") != "") pb.Picture = X.A(s, "picture");
             if (sp is Matrix m)
                 foreach (var c in X.P(s, "columns/action/column"))
                 {
                     var col = m.Columns.Add(X.A(c, "uid"), (BoFormItemTypes)X.I(c, "type"));
-                    col.Title = X.A(c, "title");
-                    col.Description = X.A(c, "description");
                     col.Editable = X.A(c, "editable") != "0";
                     col.Visible = X.A(c, "visible") != "0";
                     Bind(col.DataBind, c);
@@ -197,13 +183,6 @@ namespace SAPbouiCOM
         public int Type => int.TryParse(TypeEx, out var t) ? t : 0;
         public int TypeCount { get; internal set; }
         public string Title { get; set; }
-        public int Left { get; set; }
-        public int Top { get; set; }
-        public int Width { get; set; }
-        public int Height { get; set; }
-        public int ClientWidth { get; set; }
-        public int ClientHeight { get; set; }
-        public int PaneLevel { get; set; }
         public string ReportType { get; set; } = "";
         public Items Items { get; }
         public DataSource DataSources { get; }
@@ -239,8 +218,6 @@ namespace SAPbouiCOM
 
         public void EnableFormatSearch() { }
 
-        public void Select() => app.Forms.active = this;
-
         public void Close() => app.Forms.Close(this, false);
 
         /// <summary>The form's definition as it was loaded.</summary>
@@ -250,7 +227,7 @@ namespace SAPbouiCOM
             => app.RaiseItem(new ItemEvent
             {
                 EventType = type, BeforeAction = before, ActionSuccess = !before && success, FormUID = UniqueID, FormType = Type, FormTypeEx = TypeEx,
-                FormTypeCount = TypeCount, FormMode = (int)mode, ItemUID = item, ColUID = col, Row = row, ItemChanged = changed
+                ItemUID = item, ColUID = col, Row = row, ItemChanged = changed
             });
 
         bool Data(BoEventTypes type, bool before, string key, bool success = true)
@@ -307,13 +284,13 @@ namespace SAPbouiCOM
             Data(BoEventTypes.et_FORM_DATA_LOAD, false, Header.GetValue(K[0], 0));
         }
 
-        /// <summary>Record navigation menus: 1288 next, 1289 previous, 1290 first, 1291 last (from add mode, previous is the last).</summary>
-        internal void Navigate(string menu)
+        /// <summary>The previous record menu (1289); from add mode the previous record is the last.</summary>
+        internal void Previous()
         {
             var keys = app.DI.Select($"SELECT \"{K[0]}\" FROM \"{Header.TableName}\" ORDER BY \"{K[0]}\"").Rows.Cast<DataRow>().Select(r => DBDataSource.Text(r[0])).ToList();
             if (keys.Count == 0) return;
             int cur = mode == BoFormMode.fm_ADD_MODE ? -1 : keys.IndexOf(Header.GetValue(K[0], 0));
-            int i = menu == "1290" ? 0 : menu == "1291" ? keys.Count - 1 : menu == "1288" ? cur + 1 : cur < 0 ? keys.Count - 1 : cur - 1;
+            int i = cur < 0 ? keys.Count - 1 : cur - 1;
             Load(keys[(i + keys.Count) % keys.Count]);
         }
 

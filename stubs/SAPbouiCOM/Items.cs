@@ -1,5 +1,5 @@
 // Stand-in of the SAP Business One UI API (SAPbouiCOM): form items and their specific objects
-// (edit text, static text, button, picture, folder, matrix with columns and cells, linked button,
+// (edit text, static text, button, picture, folder, matrix with columns, linked button,
 // combo box, check box) and data binding.
 using System;
 using System.Collections;
@@ -41,8 +41,6 @@ namespace SAPbouiCOM
         internal readonly List<Item> list = new List<Item>();
         internal Items(Form form) { this.form = form; }
 
-        public int Count => list.Count;
-
         public Item Item(object Index)
             => Index is int i ? list[i] : list.FirstOrDefault(x => x.UniqueID == (string)Index) ?? throw new Exception($"Item - The item {Index} does not exist on form {form.UniqueID}");
 
@@ -74,11 +72,11 @@ namespace SAPbouiCOM
             switch (type)
             {
                 case BoFormItemTypes.it_EDIT: case BoFormItemTypes.it_EXTEDIT: specific = new EditText(get, set, DataBind); break;
-                case BoFormItemTypes.it_COMBO_BOX: specific = new ComboBox(get, set, DataBind, new ValidValues()); break;
-                case BoFormItemTypes.it_CHECK_BOX: specific = new CheckBox(get, set, DataBind, this); break;
+                case BoFormItemTypes.it_COMBO_BOX: specific = new ComboBox(new ValidValues()); break;
+                case BoFormItemTypes.it_CHECK_BOX: specific = new CheckBox(get, set); break;
                 case BoFormItemTypes.it_STATIC: specific = new StaticText(this); break;
                 case BoFormItemTypes.it_BUTTON: specific = new Button(this); break;
-                case BoFormItemTypes.it_FOLDER: specific = new Folder(this); break;
+                case BoFormItemTypes.it_FOLDER: specific = new Folder(); break;
                 case BoFormItemTypes.it_PICTURE: specific = new PictureBox(this); break;
                 case BoFormItemTypes.it_LINKED_BUTTON: specific = new LinkedButton(); break;
                 case BoFormItemTypes.it_MATRIX: specific = new Matrix(this); break;
@@ -96,10 +94,7 @@ namespace SAPbouiCOM
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
         public bool AffectsFormMode { get; set; } = true;
-        public int FromPane { get; set; }
-        public int ToPane { get; set; }
         public string LinkTo { get; set; } = "";
-        public string Description { get; set; } = "";
         internal DataBind DataBind { get; }
 
         /// <summary>The item's value: its bound data source field, or its own value when unbound.</summary>
@@ -130,7 +125,6 @@ namespace SAPbouiCOM
         internal EditText(Func<string> get, Action<string> set, DataBind bind) { this.get = get; this.set = set; DataBind = bind; }
         public DataBind DataBind { get; }
         public string Value { get => get(); set => set(value ?? ""); }
-        public string String { get => get(); set => set(value ?? ""); }
     }
 
     public class StaticText
@@ -150,8 +144,7 @@ namespace SAPbouiCOM
     public class PictureBox
     {
         readonly Item item;
-        internal PictureBox(Item item) { this.item = item; DataBind = item.DataBind; }
-        public DataBind DataBind { get; }
+        internal PictureBox(Item item) { this.item = item; }
 
         /// <summary>The picture file; as in SAP, a file that does not exist is an error.</summary>
         public string Picture
@@ -167,17 +160,8 @@ namespace SAPbouiCOM
 
     public class Folder
     {
-        readonly Item item;
-        internal int pane;
-        internal Folder(Item item) { this.item = item; DataBind = item.DataBind; }
-        public DataBind DataBind { get; }
-        public string Caption { get => item.caption; set => item.caption = value ?? ""; }
+        internal Folder() { }
         public bool AutoPaneSelection { get; set; }
-
-        public void Select()
-        {
-            if (AutoPaneSelection && pane > 0) item.form.PaneLevel = pane;
-        }
     }
 
     public class LinkedButton
@@ -194,13 +178,9 @@ namespace SAPbouiCOM
         public string Description { get; }
     }
 
-    public class ValidValues : IEnumerable
+    public class ValidValues
     {
         internal readonly List<ValidValue> list = new List<ValidValue>();
-        public int Count => list.Count;
-
-        public ValidValue Item(object Index)
-            => Index is int i ? list[i] : list.FirstOrDefault(v => v.Value == (string)Index) ?? throw new Exception($"ValidValues - Value {Index} not found");
 
         public ValidValue Add(string Value, string Description)
         {
@@ -209,39 +189,21 @@ namespace SAPbouiCOM
             list.Add(v);
             return v;
         }
-
-        public IEnumerator GetEnumerator() => list.GetEnumerator();
     }
 
     public class ComboBox
     {
-        readonly Func<string> get;
-        readonly Action<string> set;
-        internal ComboBox(Func<string> get, Action<string> set, DataBind bind, ValidValues values) { this.get = get; this.set = set; DataBind = bind; ValidValues = values; }
-        public DataBind DataBind { get; }
+        internal ComboBox(ValidValues values) { ValidValues = values; }
         public ValidValues ValidValues { get; }
-        public string Value => get();
-        public ValidValue Selected => ValidValues.list.FirstOrDefault(v => v.Value == get());
-
-        public void Select(object Index, BoSearchKey SearchKey = BoSearchKey.psk_Index)
-        {
-            var v = SearchKey == BoSearchKey.psk_Index ? ValidValues.list[Convert.ToInt32(Index)]
-                : ValidValues.list.FirstOrDefault(x => (SearchKey == BoSearchKey.psk_ByValue ? x.Value : x.Description) == Convert.ToString(Index))
-                  ?? throw new Exception($"ComboBox - Value {Index} not found");
-            set(v.Value);
-        }
     }
 
     public class CheckBox
     {
         readonly Func<string> get;
         readonly Action<string> set;
-        readonly Item item;
-        internal CheckBox(Func<string> get, Action<string> set, DataBind bind, Item item) { this.get = get; this.set = set; DataBind = bind; this.item = item; }
-        public DataBind DataBind { get; }
+        internal CheckBox(Func<string> get, Action<string> set) { this.get = get; this.set = set; }
         public string ValOn { get; set; } = "Y";
         public string ValOff { get; set; } = "N";
-        public string Caption { get => item?.caption ?? ""; set { if (item != null) item.caption = value ?? ""; } }
         public bool Checked { get => get() == ValOn; set => set(value ? ValOn : ValOff); }
     }
 
@@ -260,7 +222,6 @@ namespace SAPbouiCOM
 
         public Columns Columns { get; }
         public int RowCount => rows.Count;
-        public int VisualRowCount => rows.Count;
 
         /// <summary>The DB data source the matrix's bound columns read and write (the line table).</summary>
         internal DBDataSource Source
@@ -286,10 +247,6 @@ namespace SAPbouiCOM
                 rows.Insert(Position < 0 || Position > rows.Count ? rows.Count : Position + i, r);
             }
         }
-
-        public void DeleteRow(int RowNum) => rows.Remove(At(RowNum));
-
-        public void Clear() => rows.Clear();
 
         public void LoadFromDataSource()
         {
@@ -322,17 +279,13 @@ namespace SAPbouiCOM
             ds.Records.AddRange(records);
             ds.Offset = 0;
         }
-
-        public dynamic GetCellSpecific(object ColumnUid, int RowNumber) => Columns.Item(ColumnUid).Cells.Item(RowNumber).Specific;
     }
 
-    public class Columns : IEnumerable
+    public class Columns
     {
         readonly Matrix matrix;
         internal readonly List<Column> list = new List<Column>();
         internal Columns(Matrix matrix) { this.matrix = matrix; }
-
-        public int Count => list.Count;
 
         public Column Item(object Index)
             => Index is int i ? list[i] : list.FirstOrDefault(c => c.UniqueID == (string)Index) ?? throw new Exception($"Column - The column {Index} does not exist on {matrix.item.UniqueID}");
@@ -344,58 +297,22 @@ namespace SAPbouiCOM
             list.Add(c);
             return c;
         }
-
-        public IEnumerator GetEnumerator() => list.GetEnumerator();
     }
 
     public class Column
     {
-        internal readonly Matrix matrix;
         internal Column(Matrix matrix, string uid, BoFormItemTypes type)
         {
-            this.matrix = matrix;
             UniqueID = uid;
             Type = type;
             DataBind = new DataBind(matrix.item.form);
-            Cells = new Cells(this);
         }
 
         public string UniqueID { get; }
         public BoFormItemTypes Type { get; }
         public DataBind DataBind { get; }
-        public Cells Cells { get; }
         public ValidValues ValidValues { get; } = new ValidValues();
         public bool Editable { get; set; } = true;
         public bool Visible { get; set; } = true;
-        public string Description { get; set; } = "";
-        public string Title { get; set; } = "";
-
-        internal object CellSpecific(int row)
-        {
-            var r = matrix.At(row);
-            Func<string> get = () => r[UniqueID];
-            Action<string> set = v => r[UniqueID] = v;
-            switch (Type)
-            {
-                case BoFormItemTypes.it_COMBO_BOX: return new ComboBox(get, set, DataBind, ValidValues);
-                case BoFormItemTypes.it_CHECK_BOX: return new CheckBox(get, set, DataBind, null);
-                default: return new EditText(get, set, DataBind);
-            }
-        }
-    }
-
-    public class Cells
-    {
-        readonly Column column;
-        internal Cells(Column column) { this.column = column; }
-        public int Count => column.matrix.RowCount;
-        public Cell Item(object Index) => new Cell(column.CellSpecific(Convert.ToInt32(Index)));
-    }
-
-    public class Cell
-    {
-        readonly object specific;
-        internal Cell(object specific) { this.specific = specific; }
-        public dynamic Specific => specific;
     }
 }

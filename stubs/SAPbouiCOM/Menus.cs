@@ -23,10 +23,7 @@ namespace SAPbouiCOM
         internal MenuItem(Menus root, string uid) { UID = uid; SubMenus = new Menus(root); }
         public string UID { get; }
         public string String { get; set; } = "";
-        public BoMenuType Type { get; set; }
         public bool Enabled { get; set; } = true;
-        public bool Checked { get; set; }
-        public string Image { get; set; } = "";
         public Menus SubMenus { get; }
     }
 
@@ -40,8 +37,6 @@ namespace SAPbouiCOM
         readonly Menus root;
 
         internal Menus(Menus root = null) { this.root = root ?? this; }
-
-        public int Count => list.Count;
 
         internal IEnumerable<MenuItem> All => list.SelectMany(m => new[] { m }.Concat(m.SubMenus.All));
 
@@ -59,7 +54,7 @@ namespace SAPbouiCOM
         public MenuItem AddEx(MenuCreationParams oParams)
         {
             if (Exists(oParams.UniqueID)) throw new Exception($"Menu - Menu {oParams.UniqueID} already exists");
-            var item = new MenuItem(root, oParams.UniqueID) { String = oParams.String, Type = oParams.Type, Enabled = oParams.Enabled, Checked = oParams.Checked, Image = oParams.Image };
+            var item = new MenuItem(root, oParams.UniqueID) { String = oParams.String, Enabled = oParams.Enabled };
             list.Insert(oParams.Position >= 0 && oParams.Position < list.Count ? oParams.Position : list.Count, item);
             return item;
         }

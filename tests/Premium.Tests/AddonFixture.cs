@@ -10,8 +10,8 @@ namespace Premium.Tests
 {
     /// <summary>
     /// Starts the add-on in-process, as the SAP client would, on a new company database: a first
-    /// start creates the add-on's tables, the given SQL sets up the company and the configuration,
-    /// then the add-on starts again on it. Commands go through Application.RunCommand.
+    /// start creates the add-on's tables, the given SQL (or setup) sets up the company and the
+    /// configuration, then the add-on starts again on it. Commands go through Application.RunCommand.
     /// </summary>
     public sealed class Addon : IDisposable
     {
@@ -28,14 +28,19 @@ namespace Premium.Tests
             DbPath = dbPath;
         }
 
-        public static Addon Start(params string[] setupSql)
+        public static Addon Start(params string[] setupSql) => Start(addon =>
+        {
+            foreach (var sql in setupSql)
+                addon.Execute(sql);
+        });
+
+        public static Addon Start(Action<Addon> setup)
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             SAPbouiCOM.SboGuiApi.ConsoleInput = null;
             var addon = new Addon(Path.Combine(Path.GetTempPath(), "premium-" + Guid.NewGuid().ToString("N") + ".db"));
             Program.Start(addon.DbPath);
-            foreach (var sql in setupSql)
-                addon.Execute(sql);
+            setup(addon);
             addon.Kernel = Program.Start(addon.DbPath);
             addon.App = addon.Kernel.Get<Connections.SAPConnection>().application;
             return addon;

@@ -6,14 +6,18 @@ namespace Premium.Tests
 {
     public class PartnerChecksTests
     {
-        const string Conf = "UPDATE \"@CT_PR_CONF\" SET U_EnNipGus = 'N', U_EnViesCheck = 'Y', U_EnVatCheck = 'Y', {0} = 'Y' WHERE Code = '01'";
-        const string Partner = "INSERT INTO OCRD (CardCode, CardName, LicTradNum) VALUES ('K001', 'Orzeł', '{0}')";
+        const string Conf = "UPDATE \"@CT_PR_CONF\" SET U_EnNipGus = @p0, U_EnRegonGus = @p1, U_EnViesCheck = 'Y', U_EnVatCheck = 'Y' WHERE Code = '01'";
+        const string Partner = "INSERT INTO OCRD (CardCode, CardName, LicTradNum) VALUES ('K001', 'Orzeł', @p0)";
 
         static Addon Start(string gusFlag = "U_EnNipGus", string partnerId = null)
         {
             Addon.StartRegisters();
-            var conf = string.Format(Conf, gusFlag);
-            return partnerId == null ? Addon.Start(conf) : Addon.Start(conf, string.Format(Partner, partnerId));
+            return Addon.Start(addon =>
+            {
+                addon.Execute(Conf, gusFlag == "U_EnNipGus" ? "Y" : "N", gusFlag == "U_EnRegonGus" ? "Y" : "N");
+                if (partnerId != null)
+                    addon.Execute(Partner, partnerId);
+            });
         }
 
         /// <summary>A new partner K001 with the id, looked up in GUS, then added: returns the text printed.</summary>
@@ -79,7 +83,7 @@ namespace Premium.Tests
             try
             {
                 Addon.StartRegisters(registry);
-                using (var addon = Addon.Start(string.Format(Conf, "U_EnNipGus")))
+                using (var addon = Addon.Start(setup => setup.Execute(Conf, "Y", "N")))
                 {
                     var output = LookUp(addon, "6260181591", "set CT_CAPTCHA txtCaptcha " + text, "press CT_CAPTCHA btnOK");
                     Assert.Contains(message, output);

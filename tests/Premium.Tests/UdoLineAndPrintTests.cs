@@ -12,10 +12,17 @@ namespace Premium.Tests
         const string Lines = "UPDATE \"@CT_PR_CONF\" SET U_EnUDOLine = 'Y' WHERE Code = '01'";
         const string LineColumn = "INSERT INTO \"@CT_PR_OLSP\" (Code, Name, U_Form, U_Item, U_Column) VALUES ('1', '1', '140', '38', 'ItemCode')";
         const string Crystal = "UPDATE \"@CT_PR_CONF\" SET U_EnCrystal = 'Y' WHERE Code = '01'";
-        const string PrintConf = "INSERT INTO \"@CT_PR_PRCF\" (Code, Name, U_FormType, U_PHandle, U_Add) VALUES ('1', '1', '140', 'Y', '{0}')";
-        const string ReportType = "INSERT INTO RTYP (CODE, NAME, FRM_TYPE) VALUES ('{0}', 'Delivery', '140')";
+        const string PrintConf = "INSERT INTO \"@CT_PR_PRCF\" (Code, Name, U_FormType, U_PHandle, U_Add) VALUES ('1', '1', '140', 'Y', @p0)";
+        const string ReportType = "INSERT INTO RTYP (CODE, NAME, FRM_TYPE) VALUES (@p0, 'Delivery', '140')";
 
-        static string Rows(Addon addon) => addon.Run("show 140");
+        /// <summary>Printing switched on, print on add as given, and the delivery's report types.</summary>
+        static Addon StartPrinting(string printOnAdd, params string[] reportTypes) => Addon.Start(addon =>
+        {
+            addon.Execute(Crystal);
+            addon.Execute(PrintConf, printOnAdd);
+            foreach (var code in reportTypes)
+                addon.Execute(ReportType, code);
+        });
 
         [Fact]
         public void RightClickInsertsRowAndLastRowChangeAppendsOne()
@@ -49,7 +56,7 @@ namespace Premium.Tests
         [Fact]
         public void ReportTypeOnLoadAndLayoutKeyFromDocEntry()
         {
-            using (var addon = Addon.Start(Crystal, string.Format(PrintConf, "N"), string.Format(ReportType, "DLN2")))
+            using (var addon = StartPrinting("N", "DLN2"))
             {
                 Assert.Contains("type 140 mode fm_ADD_MODE title \"Delivery\" report DLN2", addon.Run("open 140", "show 140"));
                 addon.Run("set 140 38 ItemCode 1 A1", "press 140 1", "set 140 38 ItemCode 1 A2", "press 140 1");
@@ -60,7 +67,7 @@ namespace Premium.Tests
         [Fact]
         public void AddPrintsTheAddedDocument()
         {
-            using (var addon = Addon.Start(Crystal, string.Format(PrintConf, "Y"), string.Format(ReportType, "DLN2")))
+            using (var addon = StartPrinting("Y", "DLN2"))
             {
                 Assert.DoesNotContain("[print]", addon.Run("open 140", "set 140 38 ItemCode 1 A1", "press 140 1"));
                 Thread.Sleep(1000);
@@ -71,7 +78,7 @@ namespace Premium.Tests
         [Fact]
         public void FormWithoutSingleReportTypeIsNotHandled()
         {
-            using (var addon = Addon.Start(Crystal, string.Format(PrintConf, "N"), string.Format(ReportType, "DLN2"), string.Format(ReportType, "DLN3")))
+            using (var addon = StartPrinting("N", "DLN2", "DLN3"))
             {
                 string output = addon.Run("open 140", "show 140", "set 140 38 ItemCode 1 A1", "press 140 1", "open 140 1", "menu 520");
                 Assert.DoesNotContain("report DLN", output);

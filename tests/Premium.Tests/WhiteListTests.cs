@@ -8,13 +8,17 @@ namespace Premium.Tests
 {
     public class WhiteListTests
     {
-        const string Partner = "INSERT INTO OCRD (CardCode, CardName, LicTradNum) VALUES ('K001', 'Orzeł', '{0}')";
-        const string Conf = "UPDATE \"@CT_PR_CONF\" SET U_EnAuViesWz = '{0}', U_CT_WM_MFAPI_Addr = '{1}' WHERE Code = '01'";
+        const string Partner = "INSERT INTO OCRD (CardCode, CardName, LicTradNum) VALUES ('K001', 'Orzeł', @p0)";
+        const string Conf = "UPDATE \"@CT_PR_CONF\" SET U_EnAuViesWz = @p0, U_CT_WM_MFAPI_Addr = @p1 WHERE Code = '01'";
 
         static Addon Start(string nip, string vies = "Y", string address = Addon.RegistersPrefix)
         {
             Addon.StartRegisters();
-            return Addon.Start(string.Format(Partner, nip), string.Format(Conf, vies, address));
+            return Addon.Start(addon =>
+            {
+                addon.Execute(Partner, nip);
+                addon.Execute(Conf, vies, address);
+            });
         }
 
         static string AddInvoice(Addon addon, string total)

@@ -202,15 +202,21 @@ namespace Premium
             bubbleEvent = true;
             if (!conf.EnUDOLine)
                 return;
+            Form form = null;
             try
             {
-                string formType = App.Forms.Item(eventInfo.FormUID).TypeEx, item = eventInfo.ItemUID;
+                form = App.Forms.Item(eventInfo.FormUID);
+                string formType = form.TypeEx, item = eventInfo.ItemUID;
                 if (kernel.Get<UDOLineService>().ColumnRefs.Any(c => c.Form == formType && c.Item == item))
                     kernel.Get<UDOLineService>().RightClickEvent(ref eventInfo, App);
             }
             catch (Exception ex)
             {
                 Report(ex);
+            }
+            finally
+            {
+                Memory.ReleaseComObject(form);
             }
         }
 

@@ -22,8 +22,6 @@ namespace Premium
     /// </summary>
     public class Program
     {
-        public const string LicenseFormXml = "UI\\Forms\\Custom\\License\\PremiumLicence.xml";
-
         [STAThread]
         public static void Main(string[] args)
         {

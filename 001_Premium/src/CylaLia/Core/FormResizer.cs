@@ -32,9 +32,17 @@ namespace CylaLia.Core.UI.Resizing
 
         public static void AddForm(SAPbouiCOM.Form form)
         {
-            var marker = form.Items.Item("smarker");
-            lock (forms)
-                forms[form.UniqueID] = new FormScaling { Width = marker.Left, Height = marker.Top };
+            SAPbouiCOM.Item marker = null;
+            try
+            {
+                marker = form.Items.Item("smarker");
+                lock (forms)
+                    forms[form.UniqueID] = new FormScaling { Width = marker.Left, Height = marker.Top };
+            }
+            finally
+            {
+                Premium.Utilities.SAP.Memory.ReleaseComObject(marker);
+            }
         }
 
         public static void LoadScalingData(SAPbouiCOM.Form form, List<Control> controls)

@@ -110,12 +110,16 @@ namespace Premium.Forms.Custom.CaptchaForm
             bubble = true;
             if (pVal.FormTypeEx != FormType || pVal.BeforeAction || pVal.EventType != BoEventTypes.et_ITEM_PRESSED)
                 return;
+            SAPbouiCOM.Form form = null;
             try
             {
                 if (pVal.ItemUID == Controls.btnOK)
                     ProcesserFactory.GetPolishProcesser(new IDCode { CountryCode = "PL", ID = id }, idType).ProcessAfter(kernel);
                 else if (pVal.ItemUID == Controls.btnCancel)
-                    application.Forms.Item(formUID).Close();
+                {
+                    form = application.Forms.Item(formUID);
+                    form.Close();
+                }
             }
             catch (CTServiceUnavailable)
             {
@@ -125,6 +129,10 @@ namespace Premium.Forms.Custom.CaptchaForm
             {
                 ErrorLogger.LogEx(ex, "CaptchaForm");
                 application.StatusBar.SetText("CylaLia Premium: Błąd pobierania danych (GUS).", BoMessageTime.bmt_Medium, BoStatusBarMessageType.smt_Error);
+            }
+            finally
+            {
+                Memory.ReleaseComObject(form);
             }
         }
 
@@ -136,15 +144,18 @@ namespace Premium.Forms.Custom.CaptchaForm
             var path = Path.Combine(Path.GetTempPath(), "PremiumCaptcha.png");
             File.WriteAllBytes(path, Convert.FromBase64String(kernel.Get<GUSService>().GetCaptchaImageString()));
             Items items = null;
+            Item image = null, text = null;
             try
             {
                 items = form.Items;
-                (items.Item(Controls.imgCaptcha).Specific as SAPbouiCOM.PictureBox).Picture = path;
-                ((EditText)items.Item(Controls.txtCaptcha).Specific).Value = "";
+                image = items.Item(Controls.imgCaptcha);
+                (image.Specific as SAPbouiCOM.PictureBox).Picture = path;
+                text = items.Item(Controls.txtCaptcha);
+                ((EditText)text.Specific).Value = "";
             }
             finally
             {
-                Memory.ReleaseComObject(items);
+                Memory.ReleaseComObject(text, image, items);
             }
         }
 
