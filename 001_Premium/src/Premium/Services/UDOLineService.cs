@@ -73,7 +73,6 @@ namespace Premium.Services
                 field = fields.Item(2); ;
                 string column = field.Value;
                 Memory.ReleaseComObject(field);
-                Memory.ReleaseComObject(field);
                 ColumnRef columnRef = new ColumnRef();
                 columnRef.Form = form;
                 columnRef.Item = item;
