@@ -72,6 +72,27 @@ namespace Premium.Tests
         }
 
         [Fact]
+        public void ChangedRuleOfEntryWithStornoLinksTheAdjustmentToTheStorno()
+        {
+            using (var addon = Start(true))
+            {
+                AddEntry(addon, "401", "201");
+                addon.Execute("INSERT INTO OJDT (TransId, Number, TransType, BaseRef, CreatedBy, StornoToTr) VALUES (3, 3, '30', '1', 1, 1)");
+                addon.Execute("INSERT INTO JDT1 (TransId, Line_ID, Account, Debit, Credit, ProfitCode) VALUES (3, 0, '401', 0, 100, 'R3'), (3, 1, '201', 100, 0, NULL)");
+                Assert.DoesNotContain("[error]", addon.Run("open 392 1", "set 392 76 ProfitCode 1 RA", "press 392 1"));
+                Assert.Equal("3", addon.Scalar("SELECT U_BaseJERef FROM OJDT WHERE U_IsCA = 'Y' AND TransId > 3"));
+            }
+        }
+
+        [Fact]
+        public void FieldTheDatabaseRejectsStopsTheStart()
+        {
+            var error = Assert.ThrowsAny<Exception>(() => Addon.Start(
+                "UPDATE \"@CT_PR_CONF\" SET U_EnCA = 'Y' WHERE Code = '01'", "ALTER TABLE OJDT ADD COLUMN U_BaseRef INTEGER"));
+            Assert.Contains("OJDT.BaseRef", error.Message);
+        }
+
+        [Fact]
         public void NoDimensionConfiguredPostsNothing()
         {
             using (var addon = Start(false))

@@ -28,6 +28,16 @@ namespace Premium.Tests
         }
 
         [Fact]
+        public void SecondLicenceScreenIsFilledToo()
+        {
+            using (var addon = Addon.Start())
+            {
+                string shown = addon.Run("menu P_M_Lic", "menu P_M_Lic", "show PremiumLicence");
+                Assert.Contains("(status) = License is not valid", shown);
+            }
+        }
+
+        [Fact]
         public void TestConnectionWithEmptyPortFails()
         {
             using (var addon = Addon.Start())

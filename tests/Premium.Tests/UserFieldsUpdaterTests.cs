@@ -50,6 +50,31 @@ namespace Premium.Tests
         }
 
         [Fact]
+        public void RejectedUpdateKeepsTheUpdaterOpenAndSaysSo()
+        {
+            using (var addon = StartWithDelivery(out long entry))
+            {
+                addon.Execute("CREATE TRIGGER locked BEFORE UPDATE ON DLN1 BEGIN SELECT RAISE(ABORT, 'wiersz zablokowany'); END");
+                string output = addon.Run("dblclick 140 38 U_NumAtCard 1", "set CT_UFU_Form txtNewValue nowa", "press CT_UFU_Form 0", "show");
+                Assert.Contains("[status Error] Nie zapisano wartości", output);
+                Assert.Contains("CT_UFU_Form", output);
+                Assert.Equal("stara", LineValue(addon, entry));
+            }
+        }
+
+        [Fact]
+        public void DoubleClickOnUnsavedDocumentOrTitleRowOpensNothing()
+        {
+            using (var addon = Addon.Start("UPDATE \"@CT_PR_CONF\" SET U_EnUserFldUpd = 'Y' WHERE Code = '01'"))
+            {
+                addon.Run("open 182", "set 182 4 K1", "set 182 38 ItemCode 1 A1", "press 182 1");
+                string output = addon.Run("open 182 1", "dblclick 182 38 U_NumAtCard 0", "open 180", "dblclick 180 38 U_NumAtCard 1", "show");
+                Assert.DoesNotContain("[error]", output);
+                Assert.DoesNotContain("CT_UFU", output);
+            }
+        }
+
+        [Fact]
         public void FieldNotListedOpensNothing()
         {
             using (var addon = StartWithDelivery(out long entry))

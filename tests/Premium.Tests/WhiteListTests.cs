@@ -43,6 +43,18 @@ namespace Premium.Tests
         }
 
         [Fact]
+        public void ViesInputWithoutCheckIsBuiltUnchecked()
+        {
+            using (var addon = Start("PL6260181591"))
+            {
+                addon.Run("open 140", "set 140 4 K001");
+                var input = Premium.Utilities.WhiteListUtility.GetViesInput(addon.Kernel, addon.App.Forms.GetForm("140", 0).UniqueID, false);
+                Assert.Equal("K001", input.RequestedCardCode);
+                Assert.Equal("N", input.Result);
+            }
+        }
+
+        [Fact]
         public void PurchaseInvoiceOfActiveTaxpayerIsCheckedAndMarked()
         {
             using (var addon = Start("PL6260181591"))

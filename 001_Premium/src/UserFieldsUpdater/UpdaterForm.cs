@@ -54,9 +54,9 @@ namespace UserFieldsUpdater
 
         /// <summary>
         /// Writes the new value straight to the line table, keyed by the document entry and line
-        /// number.
+        /// number. A failure is shown on the status bar and returns false.
         /// </summary>
-        public void UpdateObjectInDataBase()
+        public bool UpdateObjectInDataBase()
         {
             var oRecords = B1Connect.Company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
 
@@ -75,11 +75,17 @@ namespace UserFieldsUpdater
                               + " AND LineNum = " + "'" + Object.DocumentLineNum.ToString() + "'";
 
                 oRecords.DoQuery(sqlQuery);
+                return true;
             }
             catch(Exception ex)
             {
-
-            }                     
+                B1Connect.Application.StatusBar.SetText(string.Format("Nie zapisano wartości: {0}", ex.Message), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Error);
+                return false;
+            }
+            finally
+            {
+                Premium.Utilities.SAP.Memory.ReleaseComObject(oRecords);
+            }
         }
     }
 }

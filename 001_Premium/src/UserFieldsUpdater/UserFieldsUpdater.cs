@@ -73,16 +73,14 @@ namespace UserFieldsUpdater
                                             filObject = new Return(ref pVal, ref cmp);
                                         }
                                         break;
-                                    // Form type 721 is mapped to GoodsReceipt here, although the
-                                    // class itself declares 721 too.
+                                    // Form type 721 is mapped to GoodsReceipt, which declares 721.
                                     case "721":                                        
                                         {
                                                 filObject = new GoodsReceipt(ref pVal, ref cmp);
                                         }
                                         break;
                                         
-                                    // Form type 720 is mapped to GoodsIssue, while GoodsIssue
-                                    // declares FormType 721.
+                                    // Form type 720 is mapped to GoodsIssue, which declares 720.
                                     case "720":
                                         {
                                             filObject = new GoodsIssue(ref pVal, ref cmp);
@@ -90,7 +88,8 @@ namespace UserFieldsUpdater
                                         break;
                                 }
 
-                                if(filObject != null)
+                                // A document not yet added has nothing in the database to update.
+                                if(filObject != null && filObject.DocumentDocEntry > 0)
                                 {
                                     // This leaves CurrentObjectLines null when the clicked matrix
                                     // is not the configured line matrix.
@@ -125,7 +124,10 @@ namespace UserFieldsUpdater
 
                                 if(oUpdaterForm != null)
                                 {
-                                    oUpdaterForm.UpdateObjectInDataBase();
+                                    // A failed update leaves both forms open, with the error on the
+                                    // status bar.
+                                    if (!oUpdaterForm.UpdateObjectInDataBase())
+                                        break;
                                     // The document is closed and reopened by DocEntry so that it
                                     // shows the value written by SQL rather than stale form data.
                                     oUpdaterForm.Object.Form.Close();

@@ -188,12 +188,12 @@ namespace CylaLia.CostAccounting
             GetDocumentReferencesFromJournalEntry(out transType, out docEntry, transId);
             this.transId = transId;
 
-            // This runs before transId is reassigned, so the storno lookup compares against the
-            // transId field set on the line above rather than the parameter.
+            // The storno lookup compares against the transId field set on the line above; a storno
+            // entry found becomes the base, and the field follows it, as U_BaseJERef links to it.
             this.stornoTransId = GetStornoTransId();
             if (stornoTransId > 0)
             {
-                transId = stornoTransId;
+                transId = this.transId = stornoTransId;
             }
 
             if (this.oBaseJournalEntries.GetByKey(transId))
@@ -362,21 +362,17 @@ namespace CylaLia.CostAccounting
                     if (oBaseJournalEntries.Lines.Debit != 0)
                     {
                         // Adjustment lines for the rule supplied by the caller are added before
-                        // the settlement lines for the rule currently on the base line. Both sets
-                        // are counted as a single entry in jeLinesCount.
+                        // the settlement lines for the rule currently on the base line. Each pair
+                        // of lines written counts in jeLinesCount.
                         SetJournalEntryAdjustmentLines(kvp.Value, true);
 
                         SetJournalEntryLines(true);
-
-                        jeLinesCount++;
                     }
                     else if (oBaseJournalEntries.Lines.Credit != 0)
                     {
                         SetJournalEntryAdjustmentLines(kvp.Value, false);
 
                         SetJournalEntryLines(false);                        
-
-                        jeLinesCount++;
                     }
                 }
             }
@@ -400,14 +396,10 @@ namespace CylaLia.CostAccounting
                     if (oBaseJournalEntries.Lines.Debit != 0)
                     {
                         SetJournalEntryLines(true);
-
-                        jeLinesCount++;
                     }
                     else if (oBaseJournalEntries.Lines.Credit != 0)
                     {
                         SetJournalEntryLines(false);
-
-                        jeLinesCount++;
                     }
                 }
             }
@@ -519,6 +511,7 @@ namespace CylaLia.CostAccounting
                     oJournalEntries.Lines.UserFields.Fields.Item("U_LineNumRef").Value = oBaseJournalEntries.Lines.Line_ID;
 
                     oJournalEntries.Lines.Add();
+                    jeLinesCount++;
                 }
             }
         }
@@ -601,6 +594,7 @@ namespace CylaLia.CostAccounting
                     oJournalEntries.Lines.UserFields.Fields.Item("U_LineNumRef").Value = oBaseJournalEntries.Lines.Line_ID;
 
                     oJournalEntries.Lines.Add();
+                    jeLinesCount++;
                 }
             }
         }

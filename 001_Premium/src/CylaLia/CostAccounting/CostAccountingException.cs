@@ -24,10 +24,11 @@ namespace CylaLia.CostAccounting
         }
 
         /// <summary>
-        /// Serialization constructor; the base serialization constructor is not called, so base
-        /// fields are not restored.
+        /// Serialization constructor; the base one restores the message, inner exception and stack
+        /// trace.
         /// </summary>
         protected CostAccountingException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
     }

@@ -13,7 +13,7 @@ namespace Premium.Queries
         private const string selectIndices = "SELECT * FROM OPID";
         private const string selectAllDataBusinessPartners = "SELECT * FROM OCRD";
         private const string selectUserID = "select \"USERID\" from \"OUSR\" where \"USER_CODE\"=N'{0}'";
-        private const string selectObjType = "select TOP 1 \"OBJTYPE\" from N'{0}'";
+        private const string selectObjType = "select TOP 1 \"OBJTYPE\" from \"{0}\"";
         public static string SelectFormTypesFromAll
         {
             get

@@ -41,9 +41,10 @@ namespace Premium.Services
         /// </summary>
         private void RefreshPrintingConfiguration(SAPbobsCOM.Company comp)
         {
+            Recordset Recordset = null;
             try
             {
-                Recordset Recordset = comp.GetBusinessObject(BoObjectTypes.BoRecordset);
+                Recordset = comp.GetBusinessObject(BoObjectTypes.BoRecordset);
                 var QueryText = Queries.MutualQueries.SelectPrintingConfiguration;
 
                 Recordset.DoQuery(QueryText);
@@ -87,6 +88,10 @@ namespace Premium.Services
             {
                 Utilities.ErrorLogger.LogEx(ex, msg: "Printing Configuration was not found");
             }
+            finally
+            {
+                Memory.ReleaseComObject(Recordset);
+            }
         }
 
         public string GetReportType(string FormType, SAPbobsCOM.Company comp)
@@ -96,14 +101,21 @@ namespace Premium.Services
             // type is queried as an empty string.
             var QueryText = string.Format(Queries.MutualQueries.SelectPrintingReportType, (FormType ?? string.Empty).Replace("'", "''"));
 
-            Recordset.DoQuery(QueryText);
-            // Zero rows and several rows both give an empty string, which the caller treats as
-            // "not handled".
-            if (Recordset.RecordCount == 1)
+            try
             {
-                return (Recordset.Fields.Item(0).Value);
+                Recordset.DoQuery(QueryText);
+                // Zero rows and several rows both give an empty string, which the caller treats as
+                // "not handled".
+                if (Recordset.RecordCount == 1)
+                {
+                    return (Recordset.Fields.Item(0).Value);
+                }
+                return string.Empty;
             }
-            return string.Empty;
+            finally
+            {
+                Memory.ReleaseComObject(Recordset);
+            }
         }
 
 

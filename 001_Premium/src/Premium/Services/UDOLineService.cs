@@ -52,6 +52,7 @@ namespace Premium.Services
             }
             catch
             {
+                Memory.ReleaseComObject(recordset);
                 throw;
             }
             // Cleared only after the query succeeds, so a failed query leaves the previous

@@ -130,8 +130,9 @@ namespace Premium.Utilities
                                                            Premium.DataValidation.Polish.Validators.TrimNipOrRegon(idcode.ID), 1);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ErrorLogger.LogEx(ex, "GetViesInput");
                 result = new VIESCheckVatService.VIESVatModel(idcode.CountryCode, 
                                                           Premium.DataValidation.Polish.Validators.TrimNipOrRegon(idcode.ID),
                                                           DateTime.Now,
@@ -146,9 +147,8 @@ namespace Premium.Utilities
             viesInput.UserSign = userSign;
             viesInput.RequestedTax = taxId;
             viesInput.RequestedCardCode = cardCode;
-            // With autoCheck false, result stays null and this line throws before the null check
-            // below is reached.
-            viesInput.RequestIdentifier = result.RequestIdentifier;
+            // With autoCheck false, result stays null: no request identifier, and the result is "N".
+            viesInput.RequestIdentifier = result?.RequestIdentifier;
             viesInput.RequestResponse = JsonConvert.SerializeObject(result, Formatting.Indented);
             viesInput.Result = result != null ? result.Valid ? "Y" : "N" : "N";
             return viesInput;
@@ -244,8 +244,8 @@ namespace Premium.Utilities
             }
             finally
             {
-                // Throws if the form lookup failed, because the form is still null here.
-                _SboComponentForm.Freeze(false);
+                // Skipped if the form lookup failed, because the form is still null here.
+                _SboComponentForm?.Freeze(false);
                 Memory.ReleaseComObject(_SboComponentForm, _SboForms);
             }
         }

@@ -60,7 +60,9 @@ namespace UserFieldsUpdater.Documents
             ObjectTypeEnum = BoFormObjectEnum.fo_DeliveryNotes;
            
             Form = connect.Application.Forms.Item(pVal.FormUID);
-            DocumentDocEntry = Convert.ToInt32(Form.DataSources.DBDataSources.Item(Object).GetValue("DocEntry", 0));
+            // A document not yet added (add or find mode) has no DocEntry and keeps 0.
+            int.TryParse(Form.DataSources.DBDataSources.Item(Object).GetValue("DocEntry", 0), out int docEntry);
+            DocumentDocEntry = docEntry;
 
             ObjectLinesList = new List<IObjectLines>()
             {
@@ -76,7 +78,7 @@ namespace UserFieldsUpdater.Documents
         {
             foreach (IObjectLines item in ObjectLinesList)
             {
-                if (item.ItemNo == itemUID)
+                if (item.ItemNo == itemUID && row > 0)
                 {
                     CurrentObjectLines = item;
                     DocumentLineNum = Convert.ToInt32(Form.DataSources.DBDataSources.Item(CurrentObjectLines.ObjectLinesName).GetValue("LineNum", row - 1));

@@ -33,7 +33,7 @@ namespace UserFieldsUpdater.Documents
 
             DocumentName = "Wydanie wew. RW";
             Object = "OIGE";
-            FormType = "721";
+            FormType = "720";
             ObjectNo = "60";
             ObjectType = SAPbobsCOM.BoObjectTypes.oInventoryGenExit;
             ObjectTypeEnum = BoFormObjectEnum.fo_GoodsIssue;
@@ -55,13 +55,15 @@ namespace UserFieldsUpdater.Documents
 
             DocumentName = "Wydanie wew. RW";
             Object = "OIGE";
-            FormType = "721";
+            FormType = "720";
             ObjectNo = "60";
             ObjectType = SAPbobsCOM.BoObjectTypes.oInventoryGenExit;
             ObjectTypeEnum = BoFormObjectEnum.fo_GoodsIssue;
 
             Form = connect.Application.Forms.Item(pVal.FormUID);
-            DocumentDocEntry = Convert.ToInt32(Form.DataSources.DBDataSources.Item(Object).GetValue("DocEntry", 0));
+            // A document not yet added (add or find mode) has no DocEntry and keeps 0.
+            int.TryParse(Form.DataSources.DBDataSources.Item(Object).GetValue("DocEntry", 0), out int docEntry);
+            DocumentDocEntry = docEntry;
 
 
             ObjectLinesList = new List<IObjectLines>()
@@ -79,7 +81,7 @@ namespace UserFieldsUpdater.Documents
         {
             foreach (IObjectLines item in ObjectLinesList)
             {
-                if (item.ItemNo == itemUID)
+                if (item.ItemNo == itemUID && row > 0)
                 {
                     CurrentObjectLines = item;
                     DocumentLineNum = Convert.ToInt32(Form.DataSources.DBDataSources.Item(CurrentObjectLines.ObjectLinesName).GetValue("LineNum", row - 1));

@@ -105,47 +105,55 @@ namespace CylaLia.CostAccounting.DataBase
                     userField.ValidValues.Value = "5";
                     userField.ValidValues.Description = "Wymiar 5";
                     userField.ValidValues.Add();
-                    // The return code of Add is not checked, so a rejected field does not stop the
-                    // remaining fields from being processed.
-                    userField.Add();
+                    // A rejected field stops here; the catch below names it with the DI API's error.
+                    if (userField.Add() != 0)
+                        throw new Exception(ConnectionHolder.Company.GetLastErrorDescription());
                 }
                 if (CheckIfUserFieldExists("OJDT", "TransType") == 0)
                 {
                     ConnectionHolder.Application.StatusBar.SetText("Dodawanie pola [OJDT]: Transaction Type", SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                    // The DI API creates no metadata object while an earlier one is still held.
+                    Premium.Utilities.SAP.Memory.ReleaseComObject(userField);
                     userField = ConnectionHolder.Company.GetBusinessObject(BoObjectTypes.oUserFields);
                     userField.TableName = "OJDT";
                     userField.Name = "TransType";
                     userField.Description = "Transaction Type";
                     userField.Type = BoFieldTypes.db_Alpha;
                     userField.EditSize = 20;
-                    userField.Add();
+                    if (userField.Add() != 0)
+                        throw new Exception(ConnectionHolder.Company.GetLastErrorDescription());
                 }
                 if (CheckIfUserFieldExists("OJDT", "BaseRef") == 0)
                 {
                     ConnectionHolder.Application.StatusBar.SetText("Dodawanie pola [OJDT]: Base Reference", SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                    Premium.Utilities.SAP.Memory.ReleaseComObject(userField);
                     userField = ConnectionHolder.Company.GetBusinessObject(BoObjectTypes.oUserFields);
                     userField.TableName = "OJDT";
                     userField.Name = "BaseRef";
                     userField.Description = "Base Reference";
                     userField.Type = BoFieldTypes.db_Numeric;
                     userField.EditSize = 11;
-                    userField.Add();
+                    if (userField.Add() != 0)
+                        throw new Exception(ConnectionHolder.Company.GetLastErrorDescription());
                 }
                 if (CheckIfUserFieldExists("OJDT", "BaseJERef") == 0)
                 {
                     ConnectionHolder.Application.StatusBar.SetText("Dodawanie pola [OJDT]: Base JE Reference", SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                    Premium.Utilities.SAP.Memory.ReleaseComObject(userField);
                     userField = ConnectionHolder.Company.GetBusinessObject(BoObjectTypes.oUserFields);
                     userField.TableName = "OJDT";
                     userField.Name = "BaseJERef";
                     userField.Description = "Base JE Reference";
                     userField.Type = BoFieldTypes.db_Alpha;
                     userField.EditSize = 11;
-                    userField.Add();
+                    if (userField.Add() != 0)
+                        throw new Exception(ConnectionHolder.Company.GetLastErrorDescription());
                 }
                 // Y/N valid values restrict the flag to two states and keep EditSize at 1.
                 if (CheckIfUserFieldExists("OJDT", "IsCA") == 0)
                 {
                     ConnectionHolder.Application.StatusBar.SetText("Dodawanie pola [OJDT]: Cost Accounting", SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                    Premium.Utilities.SAP.Memory.ReleaseComObject(userField);
                     userField = ConnectionHolder.Company.GetBusinessObject(BoObjectTypes.oUserFields);
                     userField.TableName = "OJDT";
                     userField.Name = "IsCA";
@@ -159,65 +167,76 @@ namespace CylaLia.CostAccounting.DataBase
                     userField.ValidValues.Description = "No";
                     userField.ValidValues.Add();
                     userField.DefaultValue = "N";
-                    userField.Add();
+                    if (userField.Add() != 0)
+                        throw new Exception(ConnectionHolder.Company.GetLastErrorDescription());
                 }
                 // This field belongs to the journal lines table JDT1, not to the OJDT header.
                 if (CheckIfUserFieldExists("JDT1", "LineNumRef") == 0)
                 {
                     ConnectionHolder.Application.StatusBar.SetText("Dodawanie pola [OJDT]: Base LineNum Reference", SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                    Premium.Utilities.SAP.Memory.ReleaseComObject(userField);
                     userField = ConnectionHolder.Company.GetBusinessObject(BoObjectTypes.oUserFields);
                     userField.TableName = "JDT1";
                     userField.Name = "LineNumRef";
                     userField.Description = "Base LineNum Reference";
                     userField.Type = BoFieldTypes.db_Numeric;
                     userField.EditSize = 11;
-                    userField.Add();
+                    if (userField.Add() != 0)
+                        throw new Exception(ConnectionHolder.Company.GetLastErrorDescription());
                 }
                 // The cost and contra account fields are created with the same names and sizes on
                 // both OPRC and MDR1; keep the two tables in step when either changes.
                 if (CheckIfUserFieldExists("OPRC", "CT_Acct5") == 0)
                 {
                     ConnectionHolder.Application.StatusBar.SetText("Dodawanie pola [OPRC]: Cost Account (5xx)", SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                    Premium.Utilities.SAP.Memory.ReleaseComObject(userField);
                     userField = ConnectionHolder.Company.GetBusinessObject(BoObjectTypes.oUserFields);
                     userField.TableName = "OPRC";
                     userField.Name = "CT_Acct5";
                     userField.Description = "Cost Account (5xx)";
                     userField.Type = BoFieldTypes.db_Alpha;
                     userField.EditSize = 15;
-                    userField.Add();
+                    if (userField.Add() != 0)
+                        throw new Exception(ConnectionHolder.Company.GetLastErrorDescription());
                 }
                 if (CheckIfUserFieldExists("OPRC", "CT_ContrAcct") == 0)
                 {
                     ConnectionHolder.Application.StatusBar.SetText("Dodawanie pola [OPRC]: Contra Account", SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                    Premium.Utilities.SAP.Memory.ReleaseComObject(userField);
                     userField = ConnectionHolder.Company.GetBusinessObject(BoObjectTypes.oUserFields);
                     userField.TableName = "OPRC";
                     userField.Name = "CT_ContrAcct";
                     userField.Description = "Contra Account";
                     userField.Type = BoFieldTypes.db_Alpha;
                     userField.EditSize = 15;
-                    userField.Add();
+                    if (userField.Add() != 0)
+                        throw new Exception(ConnectionHolder.Company.GetLastErrorDescription());
                 }
                 if (CheckIfUserFieldExists("MDR1", "CT_Acct5") == 0)
                 {
                     ConnectionHolder.Application.StatusBar.SetText("Dodawanie pola [MDR1]: Cost Account (5xx)", SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                    Premium.Utilities.SAP.Memory.ReleaseComObject(userField);
                     userField = ConnectionHolder.Company.GetBusinessObject(BoObjectTypes.oUserFields);
                     userField.TableName = "MDR1";
                     userField.Name = "CT_Acct5";
                     userField.Description = "Cost Account (5xx)";
                     userField.Type = BoFieldTypes.db_Alpha;
                     userField.EditSize = 15;
-                    userField.Add();
+                    if (userField.Add() != 0)
+                        throw new Exception(ConnectionHolder.Company.GetLastErrorDescription());
                 }
                 if (CheckIfUserFieldExists("MDR1", "CT_ContrAcct") == 0)
                 {
                     ConnectionHolder.Application.StatusBar.SetText("Dodawanie pola [MDR1]: Contra Account", SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                    Premium.Utilities.SAP.Memory.ReleaseComObject(userField);
                     userField = ConnectionHolder.Company.GetBusinessObject(BoObjectTypes.oUserFields);
                     userField.TableName = "MDR1";
                     userField.Name = "CT_ContrAcct";
                     userField.Description = "Contra Account";
                     userField.Type = BoFieldTypes.db_Alpha;
                     userField.EditSize = 15;
-                    userField.Add();
+                    if (userField.Add() != 0)
+                        throw new Exception(ConnectionHolder.Company.GetLastErrorDescription());
                 }
                 // ret is never changed, so success always returns 0 and failures are reported only
                 // by exception.
@@ -228,6 +247,10 @@ namespace CylaLia.CostAccounting.DataBase
                 // The message names the table, field and description of the last object being
                 // built, which can be null if the failure came before the first one was created.
                 throw new Exception(string.Format("Podczas dodawania nowego pola wystąpił błąd: {0}.{1} - {2}; {3}", userField?.TableName, userField?.Name, userField?.Description, ex.Message), ex.InnerException);
+            }
+            finally
+            {
+                Premium.Utilities.SAP.Memory.ReleaseComObject(userField);
             }
         }
     }

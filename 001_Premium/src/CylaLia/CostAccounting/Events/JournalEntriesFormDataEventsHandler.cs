@@ -49,59 +49,64 @@ namespace CylaLia.CostAccounting.Events
         {
             bool drop;
             SAPbouiCOM.Form oForm = Core.Connection.ConnectionHolder.Application.Forms.Item(businessObjectInfo.FormUID);
-            if (oForm.DataSources.DBDataSources.Item("OJDT").GetValue("U_IsCA", 0) == "N")
+            try
             {
-                oRecordSetJDT1After = Core.Connection.ConnectionHolder.Company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
-                CostAccounting oCA = new CostAccounting(out drop);
-
-                if (drop)
+                if (oForm.DataSources.DBDataSources.Item("OJDT").GetValue("U_IsCA", 0) == "N")
                 {
-                    oCA.SetDistributionRuleColumnName(SAPbobsCOM.BoObjectTypes.oJournalEntries);
+                    oRecordSetJDT1After = Core.Connection.ConnectionHolder.Company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+                    CostAccounting oCA = new CostAccounting(out drop);
 
-                    string dimensionMeasure = oCA.DistributionRuleColumnName;
-                    int docEntry = oCA.GetDocEntryFromXML(businessObjectInfo.ObjectKey);
-
-                    if (!string.IsNullOrEmpty(dimensionMeasure))
+                    if (drop)
                     {
-                        string queryString = $"SELECT TransId, Line_ID, {dimensionMeasure} FROM JDT1 WHERE TransId = {docEntry.ToString()}";
+                        oCA.SetDistributionRuleColumnName(SAPbobsCOM.BoObjectTypes.oJournalEntries);
 
-                        oRecordSetJDT1After.DoQuery(queryString);
-                        oCA = null;
-                        System.GC.Collect();
+                        string dimensionMeasure = oCA.DistributionRuleColumnName;
+                        int docEntry = oCA.GetDocEntryFromXML(businessObjectInfo.ObjectKey);
 
-                        oRecordSetJDT1After.MoveFirst();
-                        // Both recordsets are walked in step, so this assumes the update kept the
-                        // same lines in the same order; an extra line in the after set is ignored.
-                        oRecordSetJDT1Before.MoveFirst();
-
-                        Dictionary<int, string> dimensionValues = new Dictionary<int, string>();
-
-                        while (oRecordSetJDT1Before.EoF == false)
+                        if (!string.IsNullOrEmpty(dimensionMeasure))
                         {
-                            // The stored value is the old one, keyed by Line_ID; a repeated
-                            // Line_ID would make Add throw.
-                            if (oRecordSetJDT1Before.Fields.Item(dimensionMeasure).Value != oRecordSetJDT1After.Fields.Item(dimensionMeasure).Value)
+                            string queryString = $"SELECT TransId, Line_ID, {dimensionMeasure} FROM JDT1 WHERE TransId = {docEntry.ToString()}";
+
+                            oRecordSetJDT1After.DoQuery(queryString);
+                            oCA = null;
+                            System.GC.Collect();
+
+                            oRecordSetJDT1After.MoveFirst();
+                            // Both recordsets are walked in step, so this assumes the update kept the
+                            // same lines in the same order; an extra line in the after set is ignored.
+                            oRecordSetJDT1Before.MoveFirst();
+
+                            Dictionary<int, string> dimensionValues = new Dictionary<int, string>();
+
+                            while (oRecordSetJDT1Before.EoF == false)
                             {
-                                dimensionValues.Add((int)oRecordSetJDT1Before.Fields.Item("Line_ID").Value, oRecordSetJDT1Before.Fields.Item(dimensionMeasure).Value);
+                                // The stored value is the old one, keyed by Line_ID; a repeated
+                                // Line_ID would make Add throw.
+                                if (oRecordSetJDT1Before.Fields.Item(dimensionMeasure).Value != oRecordSetJDT1After.Fields.Item(dimensionMeasure).Value)
+                                {
+                                    dimensionValues.Add((int)oRecordSetJDT1Before.Fields.Item("Line_ID").Value, oRecordSetJDT1Before.Fields.Item(dimensionMeasure).Value);
+                                }
+                                oRecordSetJDT1After.MoveNext();
+                                oRecordSetJDT1Before.MoveNext();
                             }
-                            oRecordSetJDT1After.MoveNext();
-                            oRecordSetJDT1Before.MoveNext();
+
+                            // Rewinds to read TransId from the first line; this needs the before set
+                            // to hold at least one row.
+                            oRecordSetJDT1Before.MoveFirst();
+                            oCA = new CostAccounting((int)oRecordSetJDT1Before.Fields.Item("TransId").Value, dimensionValues, out drop);
+
+                            // The form is fetched again before refreshing its custom fields.
+                            oForm = Core.Connection.ConnectionHolder.Application.Forms.Item(businessObjectInfo.FormUID);
+                            new UpdateJournalEntryForm(JournalEntryFormChangeType.UpdateItems, ref oForm);
                         }
-
-                        // Rewinds to read TransId from the first line; this needs the before set
-                        // to hold at least one row.
-                        oRecordSetJDT1Before.MoveFirst();
-                        oCA = new CostAccounting((int)oRecordSetJDT1Before.Fields.Item("TransId").Value, dimensionValues, out drop);
-
-                        Premium.Utilities.SAP.Memory.ReleaseComObject(oRecordSetJDT1After);
-                        Premium.Utilities.SAP.Memory.ReleaseComObject(oRecordSetJDT1Before);
-
-                        // The form is fetched again before refreshing its custom fields.
-                        oForm = Core.Connection.ConnectionHolder.Application.Forms.Item(businessObjectInfo.FormUID);
-                        new UpdateJournalEntryForm(JournalEntryFormChangeType.UpdateItems, ref oForm);
                     }
+                    oCA = null;
                 }
-                oCA = null;
+            }
+            finally
+            {
+                // Both recordsets are released on every path, the before one included.
+                Premium.Utilities.SAP.Memory.ReleaseComObject(oRecordSetJDT1After, oRecordSetJDT1Before);
             }
         }
 
@@ -135,8 +140,8 @@ namespace CylaLia.CostAccounting.Events
         }
 
         /// <summary>
-        /// Allocates costs only when the add succeeded; any exception is swallowed so the add
-        /// itself is not affected.
+        /// Allocates costs only when the add succeeded; an exception is shown on the status bar
+        /// and goes no further, so the add itself is not affected.
         /// </summary>
         public void FormDataAddAfter(ref SAPbouiCOM.BusinessObjectInfo businessObjectInfo, bool BubbleEvent)
         {
@@ -147,8 +152,9 @@ namespace CylaLia.CostAccounting.Events
                     new CostAccounting(businessObjectInfo, out bool drop);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Core.Connection.ConnectionHolder.Application.StatusBar.SetText(ex.Message, SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Error);
             }
         }
     }

@@ -124,9 +124,8 @@ namespace Premium.Utilities.SAP
                 throw new Exception(ex.Message, ex);
             }
 
-            // Takes the first instance (index 0) of FormName, not necessarily the form that was
-            // just loaded when several are open.
-            SAPbouiCOM.Form frm = application.Forms.GetForm(FormName, 0);
+            // The form just loaded, by its unique uid, also when other instances of FormName are open.
+            SAPbouiCOM.Form frm = application.Forms.Item(this.formUID);
 
             FolderInitializer.Initialize(frm);
 
@@ -270,7 +269,7 @@ namespace Premium.Utilities.SAP
 
         /// <summary>
         /// Adds datatable, matrix and grid columns that the live form has but the stored translated
-        /// XML lacks. Each new column goes after the last existing column of the same owner. Any
+        /// XML lacks. New columns follow the last existing column of the same owner, in order. Any
         /// error, including a missing dictionary entry, leaves the translations unchanged.
         /// </summary>
         private void UpdateFormXML(SAPbouiCOM.Form frm, string lang)
@@ -295,6 +294,7 @@ namespace Premium.Utilities.SAP
                             // If the original datatable has no columns, this is null and the
                             // exception ends the whole merge.
                             lastColumnOriginalXml.AddAfterSelf(newcolumn);
+                            lastColumnOriginalXml = (XElement)lastColumnOriginalXml.NextNode;
                         }
                     }
                 }
@@ -311,6 +311,7 @@ namespace Premium.Utilities.SAP
                         if (originalMatrix.Descendants().FirstOrDefault(p => p.Name.LocalName == newcolumn.Name.LocalName && p.Attribute("uid") != null && p.Attribute("uid").Value == uid) == null) //when column not found
                         {
                             lastColumnOriginalXml.AddAfterSelf(newcolumn);
+                            lastColumnOriginalXml = (XElement)lastColumnOriginalXml.NextNode;
                         }
                     }
                 }
@@ -327,6 +328,7 @@ namespace Premium.Utilities.SAP
                         if (originalMatrix.Descendants().FirstOrDefault(p => p.Name.LocalName == newcolumn.Name.LocalName && p.Attribute("UniqueID") != null && p.Attribute("UniqueID").Value == uid) == null)//when column not found
                         {
                             lastColumnOriginalXml.AddAfterSelf(newcolumn);
+                            lastColumnOriginalXml = (XElement)lastColumnOriginalXml.NextNode;
                         }
                     }
                 }

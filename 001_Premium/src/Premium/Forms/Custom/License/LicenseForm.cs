@@ -95,9 +95,9 @@ namespace Premium.Forms.Custom.License
         /// With init true, copies the saved address and port from config row "01" into the
         /// licuid/portuid data sources. With init false, writes the data sources back to that row.
         /// If row "01" does not exist, it is created in either mode, and empty fields default to
-        /// "localhost" and "30002".
+        /// "localhost" and "30002". Returns false when the row could not be saved.
         /// </summary>
-        internal void UpdateConfiguration(bool init = false)
+        internal bool UpdateConfiguration(bool init = false)
         {
             UserDataSources userDataSources = null;
             UserDataSource userDataSource = null;
@@ -141,7 +141,7 @@ namespace Premium.Forms.Custom.License
                         if (ut.Update() != 0)
                         {
                             kernel.Get<SAPConnection>().application.StatusBar.SetText("Could not save configuration data", BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
-                            return;
+                            return false;
                         }
                         else
                         {
@@ -149,7 +149,7 @@ namespace Premium.Forms.Custom.License
                         }
                     }
                     // Returns so an existing row is never sent to Add below.
-                    return;
+                    return true;
                 }
                 else
                 {
@@ -184,7 +184,7 @@ namespace Premium.Forms.Custom.License
                 if (ut.Add() != 0)
                 {
                     kernel.Get<SAPConnection>().application.StatusBar.SetText("Could not save configuration data", BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
-                    return;
+                    return false;
                 }
                 else
                 {
@@ -193,11 +193,12 @@ namespace Premium.Forms.Custom.License
                     userDataSources.Item("licuid").Value = "localhost";
                     userDataSources.Item("portuid").Value = "30002";
                     kernel.Get<SAPConnection>().application.StatusBar.SetText("Configuration has been saved.", BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Success);
+                    return true;
                 }
             }
             finally
             {
-                Memory.ReleaseComObject(userDataSource, userDataSources, fProt, fUsr, f, flds, ut, uts);
+                Memory.ReleaseComObject(userDataSource, userDataSources, fGusEn, fProt, fUsr, f, flds, ut, uts);
             }
         }
 
@@ -371,7 +372,7 @@ namespace Premium.Forms.Custom.License
                 form.Freeze(true);
 
                 //update user provided configuration
-                UpdateConfiguration();
+                bool saved = UpdateConfiguration();
 
                 //connect to new license config data
                 kernel.Get<Common>().readCustomConfig();
@@ -382,8 +383,11 @@ namespace Premium.Forms.Custom.License
                 //get new license data
                 FillData();
 
-                //inform user
-                kernel.Get<SAPConnection>().application.StatusBar.SetText("Dane zostały zapisane", BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Warning);
+                //inform user; a failed save is reported last, not as saved
+                if (saved)
+                    kernel.Get<SAPConnection>().application.StatusBar.SetText("Dane zostały zapisane", BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Warning);
+                else
+                    kernel.Get<SAPConnection>().application.StatusBar.SetText("Could not save configuration data", BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
             }
             finally
             {
