@@ -49,65 +49,59 @@ namespace CylaLia.CostAccounting.Events
         {
             bool drop;
             SAPbouiCOM.Form oForm = Core.Connection.ConnectionHolder.Application.Forms.Item(businessObjectInfo.FormUID);
-            try
+            if (oForm.DataSources.DBDataSources.Item("OJDT").GetValue("U_IsCA", 0) == "N")
             {
-                if (oForm.DataSources.DBDataSources.Item("OJDT").GetValue("U_IsCA", 0) == "N")
+                oRecordSetJDT1After = Core.Connection.ConnectionHolder.Company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+                CostAccounting oCA = new CostAccounting(out drop);
+
+                if (drop)
                 {
-                    oRecordSetJDT1After = Core.Connection.ConnectionHolder.Company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
-                    CostAccounting oCA = new CostAccounting(out drop);
+                    oCA.SetDistributionRuleColumnName(SAPbobsCOM.BoObjectTypes.oJournalEntries);
 
-                    if (drop)
+                    string dimensionMeasure = oCA.DistributionRuleColumnName;
+                    int docEntry = oCA.GetDocEntryFromXML(businessObjectInfo.ObjectKey);
+
+                    if (!string.IsNullOrEmpty(dimensionMeasure))
                     {
-                        oCA.SetDistributionRuleColumnName(SAPbobsCOM.BoObjectTypes.oJournalEntries);
+                        string queryString = $"SELECT TransId, Line_ID, {dimensionMeasure} FROM JDT1 WHERE TransId = {docEntry.ToString()}";
 
-                        string dimensionMeasure = oCA.DistributionRuleColumnName;
-                        int docEntry = oCA.GetDocEntryFromXML(businessObjectInfo.ObjectKey);
+                        oRecordSetJDT1After.DoQuery(queryString);
+                        oCA = null;
+                        System.GC.Collect();
 
-                        if (!string.IsNullOrEmpty(dimensionMeasure))
+                        oRecordSetJDT1After.MoveFirst();
+                        // Both recordsets are walked in step, so this assumes the update kept the
+                        // same lines in the same order; an extra line in the after set is ignored.
+                        oRecordSetJDT1Before.MoveFirst();
+
+                        Dictionary<int, string> dimensionValues = new Dictionary<int, string>();
+
+                        while (oRecordSetJDT1Before.EoF == false)
                         {
-                            string queryString = $"SELECT TransId, Line_ID, {dimensionMeasure} FROM JDT1 WHERE TransId = {docEntry.ToString()}";
-
-                            oRecordSetJDT1After.DoQuery(queryString);
-                            oCA = null;
-                            System.GC.Collect();
-
-                            oRecordSetJDT1After.MoveFirst();
-                            // Both recordsets are walked in step, so this assumes the update kept the
-                            // same lines in the same order; an extra line in the after set is ignored.
-                            oRecordSetJDT1Before.MoveFirst();
-
-                            Dictionary<int, string> dimensionValues = new Dictionary<int, string>();
-
-                            while (oRecordSetJDT1Before.EoF == false)
+                            // The stored value is the old one, keyed by Line_ID; a repeated
+                            // Line_ID would make Add throw.
+                            if (oRecordSetJDT1Before.Fields.Item(dimensionMeasure).Value != oRecordSetJDT1After.Fields.Item(dimensionMeasure).Value)
                             {
-                                // The stored value is the old one, keyed by Line_ID; a repeated
-                                // Line_ID would make Add throw.
-                                if (oRecordSetJDT1Before.Fields.Item(dimensionMeasure).Value != oRecordSetJDT1After.Fields.Item(dimensionMeasure).Value)
-                                {
-                                    dimensionValues.Add((int)oRecordSetJDT1Before.Fields.Item("Line_ID").Value, oRecordSetJDT1Before.Fields.Item(dimensionMeasure).Value);
-                                }
-                                oRecordSetJDT1After.MoveNext();
-                                oRecordSetJDT1Before.MoveNext();
+                                dimensionValues.Add((int)oRecordSetJDT1Before.Fields.Item("Line_ID").Value, oRecordSetJDT1Before.Fields.Item(dimensionMeasure).Value);
                             }
-
-                            // Rewinds to read TransId from the first line; this needs the before set
-                            // to hold at least one row.
-                            oRecordSetJDT1Before.MoveFirst();
-                            oCA = new CostAccounting((int)oRecordSetJDT1Before.Fields.Item("TransId").Value, dimensionValues, out drop);
-
-                            // The form is fetched again before refreshing its custom fields.
-                            oForm = Core.Connection.ConnectionHolder.Application.Forms.Item(businessObjectInfo.FormUID);
-                            new UpdateJournalEntryForm(JournalEntryFormChangeType.UpdateItems, ref oForm);
+                            oRecordSetJDT1After.MoveNext();
+                            oRecordSetJDT1Before.MoveNext();
                         }
+
+                        // Rewinds to read TransId from the first line; this needs the before set
+                        // to hold at least one row.
+                        oRecordSetJDT1Before.MoveFirst();
+                        oCA = new CostAccounting((int)oRecordSetJDT1Before.Fields.Item("TransId").Value, dimensionValues, out drop);
+
+                        // The form is fetched again before refreshing its custom fields.
+                        oForm = Core.Connection.ConnectionHolder.Application.Forms.Item(businessObjectInfo.FormUID);
+                        new UpdateJournalEntryForm(JournalEntryFormChangeType.UpdateItems, ref oForm);
                     }
-                    oCA = null;
                 }
+                oCA = null;
             }
-            finally
-            {
-                // Both recordsets are released on every path, the before one included.
-                Premium.Utilities.SAP.Memory.ReleaseComObject(oRecordSetJDT1After, oRecordSetJDT1Before);
-            }
+            // Both recordsets are released whichever branch ran, the before one included.
+            Premium.Utilities.SAP.Memory.ReleaseComObject(oRecordSetJDT1After, oRecordSetJDT1Before);
         }
 
         /// <summary>
